@@ -1,0 +1,9 @@
+namespace BraleBex.Web.broker
+{
+    public partial class contact
+    {
+        protected header header1;
+        protected left left1;
+        protected footer footer1;
+    }
+}

@@ -1,0 +1,9 @@
+namespace BraleBex.Web.newhouse
+{
+    public partial class photo
+    {
+        protected siteheader siteheader1;
+
+        protected sitefooter sitefooter1;
+    }
+}

@@ -1,0 +1,9 @@
+namespace BraleBex.Web
+{
+    public partial class news
+    {
+        protected siteheader siteheader1;
+
+        protected sitefooter sitefooter1;
+    }
+}
