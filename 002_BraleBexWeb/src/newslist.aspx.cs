@@ -46,7 +46,7 @@ namespace BraleBex.Web
                 int pageSize = 10;
                 int currentPage = HYRequest.GetQueryInt("p", 1);
                 int totalCount = 0;
-                rptArticleList.DataSource = ArticleFactory.GetListByPaging(filterStr, currentPage, pageSize, out totalCount);
+                rptArticleList.DataSource = ArticleFactory.GetListByPaging(filterStr, currentPage, pageSize, ref totalCount);
                 rptArticleList.DataBind();
                 string pageUrl = "newslist.aspx?p={0}";
                 if (cid > 0) pageUrl += "&cid=" + cid;

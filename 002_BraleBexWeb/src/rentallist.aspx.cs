@@ -62,7 +62,7 @@ namespace BraleBex.Web
             int pageSize = 15;
             int p = HYRequest.GetQueryInt("p", 1);
             int recordCount = 0;
-            this.rptList.DataSource = HouseFactory.GetListByPaging(condition, p, pageSize, out recordCount);
+            this.rptList.DataSource = HouseFactory.GetListByPaging(condition, p, pageSize, ref recordCount);
             this.rptList.DataBind();
 
             string queryurlformat = "rentallist.aspx?p={0}";

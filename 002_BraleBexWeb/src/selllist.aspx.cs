@@ -58,7 +58,7 @@ namespace BraleBex.Web
             int pageSize = 15;
             int pageIndex = HYRequest.GetQueryInt("p", 1);
             int recordCount = 0;
-            rptList.DataSource = HouseFactory.GetListByPaging(conditions, pageIndex, pageSize, out recordCount);
+            rptList.DataSource = HouseFactory.GetListByPaging(conditions, pageIndex, pageSize, ref recordCount);
             rptList.DataBind();
 
             string pageUrl = "selllist.aspx?p={0}";

@@ -168,7 +168,7 @@ namespace BraleBex.Core.Factory
         /// <summary>
         /// 获得数据列表 分页
         /// </summary> 
-        public static List<Agent> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, out int totalcount)
+        public static List<Agent> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, ref int totalcount)
         {
             // Stays 0 if the procedure fails before setting @Counts.
             totalcount = 0;

@@ -215,7 +215,7 @@ namespace BraleBex.Core.Factory
        /// <param name="pageIndex"></param>
        /// <param name="pageSize"></param>
        /// <param name="totalcount"></param>
-       public static List<Article> GetListByPaging(string whereSql, int pageIndex, int pageSize,out int totalcount)
+       public static List<Article> GetListByPaging(string whereSql, int pageIndex, int pageSize,ref int totalcount)
        {
            totalcount = 0;
            List<Article> alist = new List<Article>();

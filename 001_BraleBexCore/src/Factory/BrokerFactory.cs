@@ -245,7 +245,7 @@ namespace BraleBex.Core.Factory
         /// <param name="pageIndex">当前页码</param>
         /// <param name="pageSize">每页容量</param>
         /// <param name="totalcount">总记录数</param>
-        public static List<Model.Broker> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, out int totalcount)
+        public static List<Model.Broker> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, ref int totalcount)
         {
             // Stays 0 if opening the connection or running the procedure throws before the count
             // is read.

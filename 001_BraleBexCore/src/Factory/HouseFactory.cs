@@ -207,7 +207,7 @@ namespace BraleBex.Core.Factory
             Database.ExecuteNonQuery(CommandType.Text, SqlText, Params);
         }
 
-        public static List<House> GetListByPaging(string whereSql, int pageIndex, int pageSize, out int totalcount)
+        public static List<House> GetListByPaging(string whereSql, int pageIndex, int pageSize, ref int totalcount)
         {
             totalcount = 0;
             List<House> mlist = new List<House>();
@@ -282,7 +282,7 @@ namespace BraleBex.Core.Factory
             return mlist;
         }
 
-        public static List<House> GetListByPaging(string whereSql, int pageIndex, int pageSize, string orderby, bool isdesc, out int totalcount)
+        public static List<House> GetListByPaging(string whereSql, int pageIndex, int pageSize, string orderby, bool isdesc, ref int totalcount)
         {
             totalcount = 0;
             List<House> mlist = new List<House>();

@@ -211,7 +211,7 @@ namespace BraleBex.Core.Factory
         /// 分页获取数据列表
         /// </summary>
         /// <returns></returns>
-        public static List<Member> GetListByPaging(string whereSql, int pageIndex, int pageSize, out int totalcount)
+        public static List<Member> GetListByPaging(string whereSql, int pageIndex, int pageSize, ref int totalcount)
         {
             totalcount = 0;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using BraleBex.Core.Model;
-using BraleBex.Core.Utilities;
 using BraleBex.Core.Common;
 
 namespace BraleBex.Core.Factory
@@ -223,7 +222,7 @@ namespace BraleBex.Core.Factory
         /// <param name="pageIndex">当前页数</param>
         /// <param name="pageSize">每页显示记录</param>
         /// <param name="totalcount">总记录数</param>
-        public static List<NewHouse> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, out int totalcount)
+        public static List<NewHouse> GetListByPaging(string whereSql, string orderby, int pageIndex, int pageSize, ref int totalcount)
         {
             totalcount = 0;
             List<NewHouse> ls = new List<NewHouse>();

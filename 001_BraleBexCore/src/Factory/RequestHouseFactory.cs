@@ -111,7 +111,7 @@ namespace BraleBex.Core.Factory
         /// 获取对象集合分页
         /// </summary>
         /// <returns>列表集合</returns>
-        public static List<RequestHouse> GetListByPaging(string whereSql, int pageIndex, int pageSize, out int totalcount)
+        public static List<RequestHouse> GetListByPaging(string whereSql, int pageIndex, int pageSize, ref int totalcount)
         {
             totalcount = 0;
             List<RequestHouse> l = new List<RequestHouse>();

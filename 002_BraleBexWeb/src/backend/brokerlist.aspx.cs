@@ -27,7 +27,7 @@ namespace BraleBex.Web.backend
             int currentPageIndex = pager.CurrentPageIndex;
             int recordCount = 0;
 
-            dgBrokerList.DataSource = BrokerFactory.GetListByPaging(" ", "datecreated", currentPageIndex, pageSize, out recordCount);
+            dgBrokerList.DataSource = BrokerFactory.GetListByPaging(" ", "datecreated", currentPageIndex, pageSize, ref recordCount);
             dgBrokerList.DataBind();
 
             pager.RecordCount = recordCount;

@@ -35,7 +35,7 @@ namespace BraleBex.Web.backend
             int pageSize = 10;
             int currentIndex = pager.CurrentPageIndex;
             int recordCount = 0;
-            dgHouseList.DataSource = HouseFactory.GetListByPaging(" ", currentIndex, pageSize, out recordCount);
+            dgHouseList.DataSource = HouseFactory.GetListByPaging(" ", currentIndex, pageSize, ref recordCount);
             dgHouseList.DataBind();
 
             pager.RecordCount = recordCount;

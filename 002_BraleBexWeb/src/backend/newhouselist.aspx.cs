@@ -42,7 +42,7 @@ namespace BraleBex.Web.backend
                 condition = string.Format(" and housename like '%{0}%' ", keyword.Replace("'", "''"));
             }
             
-            dgNewHouseList.DataSource = NewHouseFactory.GetListByPaging(condition, strIndexituation, pageIndex, pageSize, out recordCount);
+            dgNewHouseList.DataSource = NewHouseFactory.GetListByPaging(condition, strIndexituation, pageIndex, pageSize, ref recordCount);
             dgNewHouseList.DataBind();
 
             this.pager.RecordCount = recordCount;

@@ -27,7 +27,7 @@ namespace BraleBex.Web.backend
         {
             //加载用户信息列表
             int NumF = 0;
-            dgUserList.DataSource = MemberFactory.GetListByPaging(" and usertype=9 ", 1, 50, out NumF);
+            dgUserList.DataSource = MemberFactory.GetListByPaging(" and usertype=9 ", 1, 50, ref NumF);
             dgUserList.DataBind();
         }
 

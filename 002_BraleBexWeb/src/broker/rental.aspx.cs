@@ -99,7 +99,7 @@ namespace BraleBex.Web.broker
                 int pageIndex = HYRequest.GetQueryInt("p", 1); // 页码
                 int recordCount = 0;  // 总记录数
 
-                rptList.DataSource = HouseFactory.GetListByPaging(criteria, pageIndex, pageSize, out recordCount);
+                rptList.DataSource = HouseFactory.GetListByPaging(criteria, pageIndex, pageSize, ref recordCount);
                 rptList.DataBind();
 
                 // 绑定页码

@@ -81,7 +81,7 @@ namespace BraleBex.Web.broker
             int pageSize = 15;
             int currentPage = HYRequest.GetQueryInt("p", 1);
             int totalCount = 0;
-            rptList.DataSource = HouseFactory.GetListByPaging(filterStr, currentPage, pageSize, out totalCount);
+            rptList.DataSource = HouseFactory.GetListByPaging(filterStr, currentPage, pageSize, ref totalCount);
             rptList.DataBind();
             //绑定页码
             string pageUrl = "sell.aspx?p={0}";

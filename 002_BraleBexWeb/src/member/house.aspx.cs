@@ -73,7 +73,7 @@ namespace BraleBex.Web.member
             int pageIndex = pager.CurrentPageIndex; // 页码
             int recordCount = 0;  // 总记录数
 
-            rptHouseList.DataSource = HouseFactory.GetListByPaging(criteria, pageIndex, pageSize, out recordCount);
+            rptHouseList.DataSource = HouseFactory.GetListByPaging(criteria, pageIndex, pageSize, ref recordCount);
             rptHouseList.DataBind();
 
             pager.RecordCount = recordCount;
