@@ -339,6 +339,13 @@ namespace BraleBex.Core.Common
                 {
                     case SqlDataType.BigInt:
                     case SqlDataType.Binary:
+                    case SqlDataType.Bit:
+                    case SqlDataType.DateTime:
+                    case SqlDataType.SmallDateTime:
+                    case SqlDataType.Float:
+                    case SqlDataType.Real:
+                    case SqlDataType.Money:
+                    case SqlDataType.SmallMoney:
                     case SqlDataType.Image:
                     case SqlDataType.Int:
                     case SqlDataType.SmallInt:

@@ -19,7 +19,7 @@ namespace BraleBex.Core.Common
             // Timeout is in milliseconds, so a send waits up to 100 seconds.
             _smtpClient.Timeout = 100000;
 			_smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
-			_smtpClient.Host = "";
+			// Host comes from the config file's system.net/mailSettings/smtp/network setting.
 			_smtpClient.Port = 25;
             // SSL is turned on only when the port is other than 25, so changing the port above
             // also turns on SSL.

@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Builds everything, starts the stand-ins and the site on a fresh database, runs every test under Mono
+# with xunit's console runner, stops it all, and ends with the line "N passed, N failed".
+. "$(dirname "$0")/services.sh"
+build_all || exit 1
+DATA=$(mktemp -d /tmp/bralebex-test.XXXXXX)
+export BRALEBEX_MAIL_DIR=$DATA/mail
+start_services "$DATA" || { tail -n 20 "$DATA"/*.log; exit 1; }
+runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+mono "$runner" "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll" -noshadow -xml "$DATA/results.xml" "$@"
+rc=$?
+if [ -f "$DATA/results.xml" ]; then
+  total=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
+  failed=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
+  errors=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
+  skipped=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
+  echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+else
+  echo "0 passed, 1 failed"; rc=1
+fi
+exit $rc
