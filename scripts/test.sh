@@ -6,8 +6,11 @@ build_all || exit 1
 DATA=$(mktemp -d /tmp/bralebex-test.XXXXXX)
 export BRALEBEX_MAIL_DIR=$DATA/mail
 start_services "$DATA" || { tail -n 20 "$DATA"/*.log; exit 1; }
-runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
-mono "$runner" "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll" -noshadow -xml "$DATA/results.xml" "$@"
+# The tests run in the runner's own AppDomain with the tests' config as the runner's: in a second AppDomain,
+# Mono switches to its web configuration system once System.Web is used, and loses the tests' config.
+mkdir -p "$DATA/runner" && cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/* "$DATA/runner/"
+cp "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll.config" "$DATA/runner/xunit.console.exe.config"
+mono "$DATA/runner/xunit.console.exe" "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll" -noappdomain -noshadow -xml "$DATA/results.xml" "$@"
 rc=$?
 if [ -f "$DATA/results.xml" ]; then
   total=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')

@@ -63,6 +63,7 @@ namespace BraleBex.Web.backend
             if (e.CommandArgument.ToString() == "DeleteInfo")
             {
                 int hid = Convert.ToInt32(dgNewHouseList.DataKeys[e.Item.ItemIndex]);
+                NewHouseFactory.DeleteNewHouse(hid);
                 LoadListData();
             }
             else if (e.CommandArgument.ToString() == "CheckInfo")

@@ -87,7 +87,7 @@ namespace BraleBex.Web.broker
                     PriceRank rank = PriceRank.GetRentalRankDetail(priceRank);
                     if (rank != null)
                     {
-                        criteria += " and (sellmoney >= " + rank.MinPrice + " and sellmoney <= " + rank.MaxPrice + ")";
+                        criteria += " and (rentmoney >= " + rank.MinPrice + " and rentmoney <= " + rank.MaxPrice + ")";
                     }
                 }
 

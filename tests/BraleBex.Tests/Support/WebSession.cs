@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace BraleBex.Tests.Support
 {
@@ -41,7 +40,7 @@ namespace BraleBex.Tests.Support
             if (fields != null)
                 foreach (KeyValuePair<string, string> f in fields) form[f.Key] = f.Value;
             if (button != null) form[button] = Regex.Match(Html, "name=\"" + Regex.Escape(button) + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
-            string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
             return Send(new Uri(new Uri(Url), action).ToString(), "POST", form, files);
         }
 
@@ -74,19 +73,19 @@ namespace BraleBex.Tests.Support
                 form[name] = type == "checkbox" && Attr(m.Value, "value") == "" ? "on" : Attr(m.Value, "value");
             }
             foreach (Match m in Regex.Matches(html, @"<textarea\s[^>]*name=""([^""]*)""[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-                form[HttpUtility.HtmlDecode(m.Groups[1].Value)] = HttpUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+                form[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
             foreach (Match m in Regex.Matches(html, @"<select\s[^>]*name=""([^""]*)""[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
                 Match option = Regex.Match(m.Groups[2].Value, @"<option[^>]*selected[^>]*value=""([^""]*)""|<option[^>]*value=""([^""]*)""[^>]*selected", RegexOptions.IgnoreCase);
                 if (!option.Success) option = Regex.Match(m.Groups[2].Value, @"<option[^>]*value=""([^""]*)""()", RegexOptions.IgnoreCase);
-                if (option.Success) form[HttpUtility.HtmlDecode(m.Groups[1].Value)] = HttpUtility.HtmlDecode(option.Groups[1].Value + option.Groups[2].Value);
+                if (option.Success) form[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(option.Groups[1].Value + option.Groups[2].Value);
             }
             return form;
         }
 
         private static string Attr(string tag, string name)
         {
-            return HttpUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
+            return WebUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
         }
 
         private string Absolute(string path)
@@ -108,7 +107,7 @@ namespace BraleBex.Tests.Support
                 {
                     StringBuilder sb = new StringBuilder();
                     foreach (KeyValuePair<string, string> f in form)
-                        sb.Append(sb.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value ?? ""));
+                        sb.Append(sb.Length == 0 ? "" : "&").Append(WebUtility.UrlEncode(f.Key)).Append('=').Append(WebUtility.UrlEncode(f.Value ?? ""));
                     body = Encoding.UTF8.GetBytes(sb.ToString());
                     request.ContentType = "application/x-www-form-urlencoded";
                 }
@@ -120,7 +119,7 @@ namespace BraleBex.Tests.Support
                         Write(ms, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
                     foreach (KeyValuePair<string, string> f in files) // field name -> local file path ("" posts an empty file input)
                     {
-                        Write(ms, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"; filename=\"" + Path.GetFileName(f.Value) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                        Write(ms, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"; filename=\"" + Path.GetFileName(f.Value) + "\"\r\nContent-Type: " + ContentType(f.Value) + "\r\n\r\n");
                         if (f.Value != "") { byte[] data = File.ReadAllBytes(f.Value); ms.Write(data, 0, data.Length); }
                         Write(ms, "\r\n");
                     }
@@ -142,6 +141,17 @@ namespace BraleBex.Tests.Support
                 Html = reader.ReadToEnd();
             }
             return Html;
+        }
+
+        private static string ContentType(string file)
+        {
+            switch (Path.GetExtension(file).ToLower())
+            {
+                case ".jpg": case ".jpeg": return "image/jpeg";
+                case ".gif": return "image/gif";
+                case ".png": return "image/png";
+                default: return "application/octet-stream";
+            }
         }
 
         private static void Write(Stream s, string text)
