@@ -81,7 +81,7 @@ namespace BraleBex.Web
             model.ischecked = true;
             model.lastvisit = DateTime.Now;
             model.password = Utils.MD5(pwd);
-            model.realname = string.Empty;
+            model.realname = txtrealname.Text.Trim();
             model.tel = string.Empty;
             model.username = username;
             model.usertype = 2;

@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using System.Web;
 using BraleBex.Core.Factory;
 using BraleBex.Core.Model;
 using BraleBex.Tests.Support;
@@ -110,7 +109,7 @@ namespace BraleBex.Tests
             Shop s = NewShop();
             WebSession web = new WebSession();
             web.Get("/broker/sell.aspx?uid=" + s.Uid);
-            string link = HttpUtility.HtmlDecode(Regex.Match(web.Html, "href=\"(houseview.aspx[^\"]*)\"").Groups[1].Value);
+            string link = Regex.Match(web.Html, "href=\"(houseview.aspx[^\"]*)\"").Groups[1].Value.Replace("&amp;", "&");
             Assert.Equal("houseview.aspx?uid=" + s.Uid + "&u=" + s.Domain + "&hid=" + s.Sell45.hid, link);
             string html = web.Get("/broker/" + link);
             Assert.Equal(200, web.Status);

@@ -66,11 +66,11 @@ namespace BraleBex.Tests
             string name = Db.Unique("agent");
             WebSession web = new WebSession();
             Assert.Contains("注册成功", Register(web, "register_agent.aspx", AgentForm(name)));
-            int uid = Db.Int("select uid from hf_members where username=@p0 and usertype=2 and ischecked=1", name);
+            int uid = Db.Int("select uid from hf_members where username=@p0 and usertype=2 and ischecked=1 and realname='张三'", name);
             Assert.Equal(0, Db.Int("select count(*) from hf_agents where uid=@p0", uid));
 
             Assert.True(web.Login(name, "pwd123"));
-            Assert.Equal(1, Db.Int("select count(*) from hf_agents where uid=@p0 and areaid=5 and ischecked=1 and isauthenticated=0", uid));
+            Assert.Equal(1, Db.Int("select count(*) from hf_agents where uid=@p0 and areaid=5 and ischecked=1 and isauthenticated=0 and realname='张三'", uid));
             Assert.Contains("欢迎您 " + name, web.Get("/"));
             Assert.DoesNotContain("href=\"/register.aspx\"", web.Html);
 
