@@ -39,6 +39,23 @@ namespace BraleBex.Tests
         }
 
         [Fact]
+        public void DatabasePageMakesBothBackupsForTheAdministrator()
+        {
+            WebSession web = new WebSession();
+            Assert.True(web.Login("admin", "admin888"));
+            DateTime now = DateTime.Now;
+            string file = Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", "" + now.Year + now.Month + now.Day);
+            File.Delete(file);
+            File.Delete(file + ".bak");
+            web.Get("/backend/database.aspx");
+            Assert.Contains("alert('成功备份数据库！')", web.Post(new Dictionary<string, string> { { "txtservername", Server }, { "txtpassword", "bralebex" } }, "btnBackup"));
+            Assert.Contains("alert('成功备份数据库！')", web.Post(null, "btnBackupWithCmd"));
+            Assert.True(File.Exists(file));
+            Assert.True(GlobalFactory.RestoreFromFile(Server, "sa", "bralebex", "BraleBex", Path.GetFullPath(file + ".bak")));
+            Assert.Contains("alert('备份数据库失败", web.Post(new Dictionary<string, string> { { "txtdbname", "nosuchdb" } }, "btnBackup"));
+        }
+
+        [Fact]
         public void RunSqlAppliesEachPartAndReturnsTheErrorsOfFailingOnes()
         {
             string name = Db.Unique("runsql");
