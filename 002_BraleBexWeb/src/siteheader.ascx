@@ -6,7 +6,7 @@
         <asp:PlaceHolder ID="phLoginArea" runat="server"><asp:Label ID="lblHelloTips" runat="server" /> | <a href="/member/">会员中心</a> | <a href="/logout.aspx">退出</a></asp:PlaceHolder>
     </div>
     <div id="nav">
-        <a href="/">首页</a> | <a href="/rentallist.aspx">出租</a> | <a href="/selllist.aspx">出售</a> | <a href="/hiringlist.aspx">求租</a> | <a href="/buylist.aspx">求购</a> | <a href="/newhouse/">新楼盘</a> | <a href="/agentlist.aspx">经纪人</a> | <a href="/news.aspx">资讯</a> | <a href="/tools/">工具</a> | <a href="/member/">会员中心</a>
+        <a href="/">首页</a> | <a href="/rentallist.aspx">出租</a> | <a href="/selllist.aspx">出售</a> | <a href="/hiringlist.aspx">求租</a> | <a href="/buylist.aspx">求购</a> | <a href="/newhouse/">新楼盘</a> | <a href="/agentlist.aspx">经纪人</a> | <a href="/news.aspx">资讯</a> | <a href="/tools/tools.aspx">工具</a> | <a href="/member/">会员中心</a>
     </div>
     <asp:PlaceHolder ID="phTopSearchArea" runat="server">
     <script type="text/javascript">

@@ -75,7 +75,7 @@ namespace BraleBex.Core.Model
         {
             get
             {
-                if (includepic == string.Empty) return "broker/templates/default/nopic.jpg";
+                if (includepic == string.Empty) return "/broker/templates/default/nopic.jpg";
                 return includepic;
             }
         }
