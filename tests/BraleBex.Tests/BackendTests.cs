@@ -120,6 +120,7 @@ namespace BraleBex.Tests
             Assert.Contains("该分类有文章，不允许删除", web.Html);
             Assert.Equal(2, Db.Int("select count(*) from hf_articlecategorys where cid in (@p0,@p1)", pcid, ccid));
 
+            web.Get("/backend/articlecategorylist.aspx");
             web.Post(Fields("ddlSourceCategorys", ccid.ToString(), "ddlTargetCategorys", ccid.ToString()), "btnMove");
             Assert.Contains("无需转移", web.Html);
             web.Post(Fields("ddlSourceCategorys", ccid.ToString(), "ddlTargetCategorys", pcid.ToString()), "btnMove");
