@@ -5,4 +5,5 @@
 build_all || exit 1
 start_services "$ROOT/data" || exit 1
 echo "BraleBex: http://127.0.0.1:$HTTP_PORT/  (Ctrl+C stops the site and its stand-ins)"
+trap "exit 130" INT TERM
 wait
