@@ -13,11 +13,8 @@ cp "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll.config" "$DA
 mono "$DATA/runner/xunit.console.exe" "$ROOT/tests/BraleBex.Tests/bin/Release/net48/BraleBex.Tests.dll" -noappdomain -noshadow -xml "$DATA/results.xml" "$@"
 rc=$?
 if [ -f "$DATA/results.xml" ]; then
-  total=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
-  failed=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
-  errors=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
-  skipped=$(grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
-  echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+  count() { grep -o '<assembly [^>]*' "$DATA/results.xml" | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*'; }
+  echo "$(($(count total) - $(count failed) - $(count skipped))) passed, $(($(count failed) + $(count errors))) failed"
 else
   echo "0 passed, 1 failed"; rc=1
 fi
