@@ -11,12 +11,17 @@ namespace BraleBex.Tests
     public class OutsideServicesTests
     {
         [Fact]
-        public void TagPageAnswersTheKeywordsOfTheTitle()
+        public void TagPageAnswersTheKeywordsOfTheTitleOnEveryCall()
         {
+            // Three calls in a row: a response left open holds one of the two connections Mono allows a host.
             WebSession web = new WebSession();
-            string tags = web.Get("/gettags.aspx?title=" + Uri.EscapeDataString("三室两厅出租 loft"));
-            Assert.Equal(200, web.Status);
-            Assert.StartsWith("三室 两厅 出租 loft", tags);
+            foreach (string[] call in new[] { new[] { "三室两厅出租 loft", "三室 两厅 出租 loft" },
+                new[] { "河源房屋出租", "河源 房屋 出租" }, new[] { "新房 villa 出售", "新房 villa 出售" } })
+            {
+                string tags = web.Get("/gettags.aspx?title=" + Uri.EscapeDataString(call[0]));
+                Assert.Equal(200, web.Status);
+                Assert.StartsWith(call[1], tags);
+            }
         }
 
         [Fact]

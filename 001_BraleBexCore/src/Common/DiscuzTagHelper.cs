@@ -76,11 +76,12 @@ namespace BraleBex.Core.Common
             request.Timeout = 10000;
             request.ReadWriteTimeout = 120000;
             request.MaximumAutomaticRedirections = 2;
-            HttpWebResponse myResponse = (HttpWebResponse)request.GetResponse();
-            System.IO.Stream stream = myResponse.GetResponseStream();
-
-            byte[] bt = GetByteFromStream(stream);
-            return Encoding.GetEncoding(encodingName).GetString(bt);
+            using (HttpWebResponse myResponse = (HttpWebResponse)request.GetResponse())
+            using (System.IO.Stream stream = myResponse.GetResponseStream())
+            {
+                byte[] bt = GetByteFromStream(stream);
+                return Encoding.GetEncoding(encodingName).GetString(bt);
+            }
         }
 
         private static byte[] GetByteFromStream(System.IO.Stream stream)
