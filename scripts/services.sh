@@ -5,6 +5,8 @@ ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 WEBROOT=$ROOT/002_BraleBexWeb/src
 HTTP_PORT=${HTTP_PORT:-8080} FCGI_PORT=${FCGI_PORT:-9000} SQL_PORT=${SQL_PORT:-14330}
 KEYWORD_PORT=${KEYWORD_PORT:-18081} SMTP_PORT=${SMTP_PORT:-25}
+# The password the SQL Server stand-in asks of sa: the one Web.config's connection string carries.
+SQL_PASSWORD=$(grep -o 'Password=[^;"]*' "$WEBROOT/Web.config" | head -n 1 | cut -d= -f2)
 export MONO_IOMAP=all
 
 build_all() {
@@ -22,7 +24,7 @@ wait_port() { # port, what
 start_services() { # data folder (database, mail, logs)
   DATA=$1; mkdir -p "$DATA/mail" "$DATA/nginx"
   PIDS=()
-  dotnet "$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll" --port $SQL_PORT --data "$DATA" \
+  dotnet "$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll" --port $SQL_PORT --data "$DATA" --password "$SQL_PASSWORD" \
     --schema "$ROOT/002_BraleBexWeb/sql/BraleBex.sql" > "$DATA/sqlserver.log" 2>&1 & PIDS+=($!)
   dotnet "$ROOT/stubs/KeywordService/bin/Release/net10.0/KeywordService.dll" --port $KEYWORD_PORT > "$DATA/keyword.log" 2>&1 & PIDS+=($!)
   dotnet "$ROOT/stubs/SmtpServer/bin/Release/net10.0/SmtpServer.dll" --port $SMTP_PORT --dir "$DATA/mail" > "$DATA/smtp.log" 2>&1 & PIDS+=($!)

@@ -1,6 +1,6 @@
 // SQL Server stand-in for BraleBex: entry point of the Microsoft SQL Server stand-in. Creates the SQLite database
 // from the schema script when it does not exist yet, then serves TDS on 127.0.0.1 (one thread per connection).
-// Usage: SqlServer --port 14330 --data <folder> --schema <BraleBex.sql>
+// Usage: SqlServer --port 14330 --data <folder> --schema <BraleBex.sql> --password <sa's password>
 using System;
 using System.IO;
 using System.Net;
@@ -21,7 +21,8 @@ namespace SqlServerStandIn
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--data") data = args[i + 1];
                 else if (args[i] == "--schema") schema = args[i + 1];
-                else { Console.Error.WriteLine("usage: SqlServer --port N --data DIR --schema FILE"); return 2; }
+                else if (args[i] == "--password") TdsConnection.Password = args[i + 1];
+                else { Console.Error.WriteLine("usage: SqlServer --port N --data DIR --schema FILE --password PWD"); return 2; }
             }
             Directory.CreateDirectory(data);
             string db = Path.Combine(Path.GetFullPath(data), "BraleBex.db");

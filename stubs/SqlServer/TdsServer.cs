@@ -1,5 +1,5 @@
 // SQL Server stand-in for BraleBex: the network side of Microsoft SQL Server. Speaks TDS 7.4 (MS-TDS) to
-// System.Data.SqlClient over TCP: PRELOGIN without encryption, LOGIN7 (user sa, any password), SQL batches, RPC
+// System.Data.SqlClient over TCP: PRELOGIN without encryption, LOGIN7 (user sa with the password given at start), SQL batches, RPC
 // (sp_executesql with typed and OUTPUT parameters, proc_listPage), transaction manager requests and attention.
 // Collation Chinese_PRC_CI_AS (LCID 0x0804), so varchar bytes are code page 936 (GBK) both ways.
 using System;
@@ -24,6 +24,7 @@ namespace SqlServerStandIn
         MemoryStream ob = new MemoryStream();
         bool inProc, pending; ushort pStatus, pCmd; long pCount;
         byte[] msg; int pos;
+        public static string Password = "";
 
         public TdsConnection(TcpClient c, int id) { client = c; ns = c.GetStream(); spid = id; }
 
@@ -239,7 +240,10 @@ namespace SqlServerStandIn
             int size = BitConverter.ToInt32(msg, 8);
             packetSize = size < 512 || size > 32767 ? 4096 : size;
             string user = Str(40), db = Str(68);
-            if (!user.Equals("sa", StringComparison.OrdinalIgnoreCase))
+            // LOGIN7 obfuscates the password: each byte XORed with 0xA5 after its nibbles were swapped.
+            for (int i = 0, o = msg[44] | msg[45] << 8; i < (msg[46] | msg[47] << 8) * 2; i++)
+            { int b = msg[o + i] ^ 0xA5; msg[o + i] = (byte)(b << 4 | b >> 4); }
+            if (!user.Equals("sa", StringComparison.OrdinalIgnoreCase) || Str(44) != Password)
             {
                 WError(new SqlError(18456, "Login failed for user '" + user + "'."), 14); WDone(DONE, 2, 0, 0); Flush(true); return false;
             }

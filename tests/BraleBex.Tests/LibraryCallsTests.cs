@@ -38,13 +38,19 @@ namespace BraleBex.Tests
             Assert.False(GlobalFactory.RestoreFromFile(Server, "sa", "bralebex", "BraleBex", "/nonexistent/x.bak"));
         }
 
+        /// <summary>The file the database page's SQL-DMO backup writes today (the BACKUP command's adds ".bak").</summary>
+        private static string PageBackupFile()
+        {
+            DateTime now = DateTime.Now;
+            return Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", "" + now.Year + now.Month + now.Day);
+        }
+
         [Fact]
         public void DatabasePageMakesBothBackupsForTheAdministrator()
         {
             WebSession web = new WebSession();
             Assert.True(web.Login("admin", "admin888"));
-            DateTime now = DateTime.Now;
-            string file = Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", "" + now.Year + now.Month + now.Day);
+            string file = PageBackupFile();
             File.Delete(file);
             File.Delete(file + ".bak");
             web.Get("/backend/database.aspx");
@@ -53,6 +59,18 @@ namespace BraleBex.Tests
             Assert.True(File.Exists(file));
             Assert.True(GlobalFactory.RestoreFromFile(Server, "sa", "bralebex", "BraleBex", Path.GetFullPath(file + ".bak")));
             Assert.Contains("alert('备份数据库失败", web.Post(new Dictionary<string, string> { { "txtdbname", "nosuchdb" } }, "btnBackup"));
+        }
+
+        [Fact]
+        public void DatabasePageRefusesTheSqlDmoBackupWithAWrongPassword()
+        {
+            WebSession web = new WebSession();
+            Assert.True(web.Login("admin", "admin888"));
+            string file = PageBackupFile();
+            File.Delete(file);
+            web.Get("/backend/database.aspx");
+            Assert.Contains("alert('备份数据库失败", web.Post(new Dictionary<string, string> { { "txtservername", Server }, { "txtpassword", "wrong" } }, "btnBackup"));
+            Assert.False(File.Exists(file));
         }
 
         [Fact]
