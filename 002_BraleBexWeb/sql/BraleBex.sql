@@ -135,7 +135,7 @@ CREATE TABLE [dbo].[hf_requesthouses] (
 	[houseclass] [varchar] (20) NULL ,
 	[address] [varchar] (50) NULL ,
 	[rentmoney] [int] NOT NULL DEFAULT (0) ,
-	[sellmoney] [int] NOT NULL DEFAULT (0) ,
+	[sellmoney] [decimal] (18, 2) NOT NULL DEFAULT (0) ,
 	[datecreated] [datetime] NOT NULL DEFAULT (getdate()) ,
 	[dateend] [datetime] NOT NULL DEFAULT (getdate()) ,
 	[detail] [ntext] NULL ,

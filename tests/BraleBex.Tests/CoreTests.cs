@@ -95,6 +95,9 @@ namespace BraleBex.Tests
             Assert.Contains("[sellmoney] decimal(18,2)  NOT NULL", sql);
             Assert.Contains("[iscommend] bit  NOT NULL", sql);
             Assert.Contains("[datecreated] datetime  NOT NULL", sql);
+            // a column of a type with no case adds neither entry nor comma; bigint has its case
+            sql = DBHelper.BuildCreateTableSQL(new List<ColumnInfo> { new ColumnInfo { Name = "v", Type = "sql_variant" }, new ColumnInfo { Name = "id", Type = "bigint" } }, "[t]");
+            Assert.Equal("CREATE TABLE [t]\r\n(\r\n[id] bigint  NOT NULL \r\n)", sql);
         }
     }
 }

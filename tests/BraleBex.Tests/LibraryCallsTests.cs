@@ -76,11 +76,13 @@ namespace BraleBex.Tests
         [Fact]
         public void RunSqlAppliesEachPartAndReturnsTheErrorsOfFailingOnes()
         {
-            string name = Db.Unique("runsql");
-            string error = new GlobalFactory().RunSql("insert into hf_areas (name) values ('" + name + "')--/* SQL Separator */--insert into hf_nosuchtable values (1)");
+            string name = Db.Unique("runsql"), undone = Db.Unique("runsql");
+            string error = new GlobalFactory().RunSql("insert into hf_areas (name) values ('" + name + "')--/* SQL Separator */--insert into hf_nosuchtable values (1)"
+                + "--/* SQL Separator */--insert into hf_areas (name) values ('" + undone + "') insert into hf_nosuchtable values (2)");
             Assert.Contains("hf_nosuchtable", error);
             Assert.EndsWith("<br />", error);
             Assert.Equal(1, Db.Int("select count(*) from hf_areas where name=@p0", name));
+            Assert.Equal(0, Db.Int("select count(*) from hf_areas where name=@p0", undone)); // a failing part is rolled back whole
             Assert.Equal("", new GlobalFactory().RunSql(""));
         }
 
@@ -99,6 +101,7 @@ namespace BraleBex.Tests
             Assert.DoesNotContain(DBHelper.GetViews(ConnStr), t => t.Name == "hf_houses");
             Assert.Contains(DBHelper.GetProcedures(ConnStr), t => t.Name == "proc_listPage");
             Assert.Contains("proc_listPage", DBHelper.GetDefinitionInfo(ConnStr, "proc_listPage"));
+            Assert.Equal("", DBHelper.GetDefinitionInfo(ConnStr, "no_such_object"));
             List<ColumnInfo> cols = DBHelper.GetColumns(ConnStr, "hf_houses");
             ColumnInfo hid = cols.Find(c => c.Name == "hid"), title = cols.Find(c => c.Name == "title"), money = cols.Find(c => c.Name == "sellmoney");
             Assert.True(hid.IsIdentity && hid.IsPK && !hid.IsNull);

@@ -26,6 +26,9 @@ namespace BraleBex.Tests
                 request = Db.Unique("求租"), agent = Db.Unique("ag"), link = Db.Unique("友情"), slide = Db.Unique("幻灯");
             Db.Scalar("insert into hf_houses (title,sourcetype,classid,houseclass,areaid,areaname,sellmoney,buildingarea,roomcount,hallcount,isphoto,iscommend,coverphoto) values (@p0,2,1,'住宅',5,'市区',88.5,90,3,2,1,1,@p1)", sell, "/attachments/" + sell + ".jpg");
             Db.Scalar("insert into hf_houses (title,sourcetype,classid,houseclass,areaid,areaname,rentmoney,roomcount) values (@p0,1,1,'住宅',5,'市区',1500,1)", rental);
+            // a shop with no area (its average has no divisor) leaves the villa average after it standing
+            Db.Scalar("insert into hf_houses (title,sourcetype,classid,sellmoney,buildingarea) values (@p0,2,8,50,0)", Db.Unique("商铺"));
+            Db.Scalar("insert into hf_houses (title,sourcetype,classid,sellmoney,buildingarea) values (@p0,2,6,100,100)", Db.Unique("别墅"));
             int sellHid = Db.Int("select hid from hf_houses where title=@p0", sell), rentalHid = Db.Int("select hid from hf_houses where title=@p0", rental);
             Db.Scalar("insert into hf_articles (cid,title,summary,ischecked) values (4,@p0,'',1)", article);
             int aid = Db.Int("select aid from hf_articles where title=@p0", article);
@@ -46,6 +49,7 @@ namespace BraleBex.Tests
             Assert.Contains(sell + "</a></td><td>市区</td><td>3室2厅</td><td>90㎡</td><td>88.50万元</td>", html);
             Assert.Contains("<a href=\"/house/rental/" + rentalHid + ".aspx\">" + rental + "</a>", html);
             Assert.Contains(rental + "</a> 住宅 1500元/月", html);
+            Assert.Contains("<a href=\"/selllist.aspx?cid=6\">别墅</a> 10000元/㎡", html);
             Assert.Contains("/newsview.aspx?aid=" + aid + "\">" + article + "</a>", html);
             Assert.Contains("/newhouse/view.aspx?hid=" + nhid + "\">" + newhouse + "</a>", html);
             Assert.Contains("/request/hiring/" + rhid + ".aspx\">" + request + "</a>", html);

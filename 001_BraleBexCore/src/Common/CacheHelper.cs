@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Web;
 using System.Web.Caching;
 
 namespace BraleBex.Core.Common
@@ -8,7 +9,7 @@ namespace BraleBex.Core.Common
     /// </summary>
     public class CacheHelper
     {
-        private static Cache _cache = new Cache();
+        private static Cache _cache = HttpRuntime.Cache;
 
         /// <summary>
         /// Removing first means any entry under key is replaced. The entry has no expiry or

@@ -41,6 +41,8 @@ namespace BraleBex.Core.Common
                 {
                     case "bit":
                         return SqlDataType.Bit;
+                    case "bigint":
+                        return SqlDataType.BigInt;
                     case "int":
                         return SqlDataType.Int;
                     case "smallint":

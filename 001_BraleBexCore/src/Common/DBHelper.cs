@@ -159,7 +159,7 @@ namespace BraleBex.Core.Common
         /// <summary>
         /// Returns the definition text that syscomments holds for the object with this name. The
         /// name is matched without an owner, and ExecuteScalar takes only the first column of the
-        /// first row.
+        /// first row. A name that nothing matches gives an empty string.
         /// </summary>
         public static string GetDefinitionInfo(string connectionString, string objName)
         {
@@ -184,7 +184,7 @@ namespace BraleBex.Core.Common
 
 
 
-            return obj.ToString();
+            return Convert.ToString(obj);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace BraleBex.Core.Common
             // the same character. Both sides must change together, or every flag reads false.
             strSQL.Append("IsIdentity=case when COLUMNPROPERTY( a.id,a.name,'IsIdentity')=1 then '√'else '' end,");
             strSQL.Append("isPK=case when exists(SELECT 1 FROM sysobjects where xtype='PK' and name in (");
-            strSQL.Append("SELECT name FROM sysindexes WHERE indid in( ");
+            strSQL.Append("SELECT name FROM sysindexes WHERE id = a.id AND indid in( ");
             strSQL.Append("SELECT indid FROM sysindexkeys WHERE id = a.id AND colid=a.colid ");
             strSQL.Append("))) then '√' else '' end, ");
             strSQL.Append("cisNull=case when a.isnullable=1 then '√'else '' end, ");
@@ -297,8 +297,9 @@ namespace BraleBex.Core.Common
 
                 case (SqlDataType.DateTime):
                 case (SqlDataType.SmallDateTime):
-                    // Dates are formatted with the current culture's ToString and then quoted.
-                    return "'" + dr[column.Name].ToString() + "'";
+                    // Dates are written as ISO 8601, which the server reads the same whatever its
+                    // language and date format.
+                    return "'" + ((DateTime)dr[column.Name]).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
 
                 case (SqlDataType.Decimal):
                 case (SqlDataType.Float):
@@ -306,7 +307,7 @@ namespace BraleBex.Core.Common
                 case (SqlDataType.Real):
                 case (SqlDataType.SmallMoney):
                 case (SqlDataType.Numeric):
-                    return dr[column.Name].ToString();
+                    return Convert.ToString(dr[column.Name], CultureInfo.InvariantCulture);
 
                 case (SqlDataType.Binary):
                 case (SqlDataType.Image):
@@ -314,7 +315,7 @@ namespace BraleBex.Core.Common
 
                     return string.Format(
                         CultureInfo.InvariantCulture,
-                        "CAST('{0}' AS {1})",
+                        "CAST({0} AS {1})",
                         ByteArrayToHexString((byte[])dr[column.Name]),
                         column.Type);
 
@@ -325,7 +326,7 @@ namespace BraleBex.Core.Common
 
         /// <summary>
         /// Builds a CREATE TABLE script from GetColumns output, keeping the order of the list. A
-        /// column whose DataType has no case below adds no entry.
+        /// column whose DataType has no case below adds no entry and no separator.
         /// </summary>
         public static string BuildCreateTableSQL(List<ColumnInfo> cols, string tableName)
         {
@@ -401,10 +402,10 @@ namespace BraleBex.Core.Common
                         break;
 
                     default:
-                        break;
+                        continue;
                 }
 
-                // Set at the end of each pass, so the first entry gets no leading comma and every
+                // Set once an entry is written, so the first entry gets no leading comma and every
                 // later one does.
                 strSplit = ",";
             }

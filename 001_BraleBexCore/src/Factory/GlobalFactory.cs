@@ -89,13 +89,13 @@ namespace BraleBex.Core.Factory
             int.TryParse(shrinksize, out size);
             StringBuilder sqlbuilder = new StringBuilder("SET NOCOUNT ON ");
             sqlbuilder.Append("DECLARE @LogicalFileName sysname, @MaxMinutes INT, @NewSize INT ");
-            sqlbuilder.AppendFormat("USE [{0}] -- 要操作的数据库名 ", dbname.Replace("]", "]]"));
-            sqlbuilder.AppendFormat("SELECT @LogicalFileName = '{0}_log', -- 日志文件名 ", logname);
-            sqlbuilder.Append("@MaxMinutes = 10, -- Limit on time allowed to wrap log. ");
-            sqlbuilder.Append("@NewSize = 1 -- 你想设定的日志文件的大小(M) ");
-            sqlbuilder.Append("-- Setup / initialize ");
+            sqlbuilder.AppendFormat("USE [{0}] -- 要操作的数据库名\n", dbname.Replace("]", "]]"));
+            sqlbuilder.AppendFormat("SELECT @LogicalFileName = '{0}_log', -- 日志文件名\n", logname);
+            sqlbuilder.Append("@MaxMinutes = 10, -- Limit on time allowed to wrap log.\n");
+            sqlbuilder.AppendFormat("@NewSize = {0} -- 你想设定的日志文件的大小(M)\n", size);
+            sqlbuilder.Append("-- Setup / initialize\n");
             sqlbuilder.Append("DECLARE @OriginalSize int ");
-            sqlbuilder.AppendFormat("SELECT @OriginalSize = {0}", size);
+            sqlbuilder.Append("SELECT @OriginalSize = size ");
             sqlbuilder.Append("FROM sysfiles ");
             sqlbuilder.Append("WHERE name = @LogicalFileName ");
             sqlbuilder.Append("SELECT 'Original Size of ' + db_name() + ' LOG is ' + ");
@@ -112,14 +112,14 @@ namespace BraleBex.Core.Factory
             sqlbuilder.Append("@TruncLog = 'BACKUP LOG ' + db_name() + ' WITH TRUNCATE_ONLY' ");
             sqlbuilder.Append("DBCC SHRINKFILE (@LogicalFileName, @NewSize) ");
             sqlbuilder.Append("EXEC (@TruncLog) ");
-            sqlbuilder.Append("-- Wrap the log if necessary. ");
-            sqlbuilder.Append("WHILE @MaxMinutes > DATEDIFF (mi, @StartTime, GETDATE()) -- time has not expired ");
+            sqlbuilder.Append("-- Wrap the log if necessary.\n");
+            sqlbuilder.Append("WHILE @MaxMinutes > DATEDIFF (mi, @StartTime, GETDATE()) -- time has not expired\n");
             sqlbuilder.Append("AND @OriginalSize = (SELECT size FROM sysfiles WHERE name = @LogicalFileName) ");
             sqlbuilder.Append("AND (@OriginalSize * 8 /1024) > @NewSize ");
-            sqlbuilder.Append("BEGIN -- Outer loop. ");
+            sqlbuilder.Append("BEGIN -- Outer loop.\n");
             sqlbuilder.Append("SELECT @Counter = 0 ");
             sqlbuilder.Append("WHILE ((@Counter < @OriginalSize / 16) AND (@Counter < 50000)) ");
-            sqlbuilder.Append("BEGIN -- update ");
+            sqlbuilder.Append("BEGIN -- update\n");
             sqlbuilder.Append("INSERT DummyTrans VALUES ('Fill Log') ");
             sqlbuilder.Append("DELETE DummyTrans ");
             sqlbuilder.Append("SELECT @Counter = @Counter + 1 ");
@@ -177,7 +177,7 @@ namespace BraleBex.Core.Factory
                     {
                         try
                         {
-                            Database.ExecuteNonQuery(CommandType.Text, tmpsql);
+                            new SqlCommand(tmpsql, conn, sqlTrans).ExecuteNonQuery();
                             sqlTrans.Commit();
                         }
                         catch (Exception ex)

@@ -197,7 +197,7 @@ namespace BraleBex.Core.Factory
 
         public static void UpdateCoverPhoto(int hid, string coverphoto)
         {
-            bool isphoto = !string.IsNullOrEmpty(coverphoto.Trim());
+            bool isphoto = !string.IsNullOrWhiteSpace(coverphoto);
             string SqlText = "update hf_houses set coverphoto=@coverphoto , isphoto=@isphoto where hid=@hid";
             SqlParameter[] Params =  {
 

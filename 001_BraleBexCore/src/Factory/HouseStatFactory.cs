@@ -69,35 +69,35 @@ namespace BraleBex.Core.Factory
             try
             {
                 // This is an integer average when rentmoney is an integer column; no matching rows
-                // gives NULL, and Convert then throws, which ends the remaining queries.
-                sql = @"select (sum(rentmoney) / count(*)) from hf_houses where roomcount=1 and sourcetype=1 and rentmoney > 0";
+                // (or an area sum of zero below) gives NULL, which isnull turns into 0.
+                sql = @"select isnull(sum(rentmoney) / count(*), 0) from hf_houses where roomcount=1 and sourcetype=1 and rentmoney > 0";
                 stat.RentalStatForOneRoom = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(rentmoney) / count(*)) from hf_houses where roomcount=2 and sourcetype=1 and rentmoney > 0";
+                sql = @"select isnull(sum(rentmoney) / count(*), 0) from hf_houses where roomcount=2 and sourcetype=1 and rentmoney > 0";
                 stat.RentalStatForTwoRoom = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(rentmoney) / count(*)) from hf_houses where roomcount=3 and sourcetype=1 and rentmoney > 0";
+                sql = @"select isnull(sum(rentmoney) / count(*), 0) from hf_houses where roomcount=3 and sourcetype=1 and rentmoney > 0";
                 stat.RentalStatForThreeRoom = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
                 // Price per unit of area: sellmoney is in units of 10,000 yuan, so for example 50
                 // and 100 give 50*10000/100 = 5000.
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 3";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 3";
                 // Month windows count month boundaries, so <= 3 can reach back nearly four months.
                 stat.SellStatForThreeMonth = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 6";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 6";
                 stat.SellStatForSixMonth = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 12";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and Datediff(Month,dateupdated,getdate()) <= 12";
                 stat.SellStatForOneYear = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and classid in (1,3,4,13,7)";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and classid in (1,3,4,13,7)";
                 stat.ZhuzhaiStat = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and classid in (5,8,9)";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and classid in (5,8,9)";
                 stat.ShangpuStat = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
 
-                sql = @"select (sum(sellmoney)*10000 / sum(buildingarea)) from hf_houses where sourcetype=2 and sellmoney > 0 and classid=6";
+                sql = @"select isnull(sum(sellmoney)*10000 / nullif(sum(buildingarea), 0), 0) from hf_houses where sourcetype=2 and sellmoney > 0 and classid=6";
                 stat.BieshuStat = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, sql));
             }
             catch

@@ -101,7 +101,7 @@ namespace BraleBex.Core.Factory
                 info.linktel = (dr["linktel"].ToString());
                 info.rentmoney = int.Parse(dr["rentmoney"].ToString());
                 info.requesttype = int.Parse(dr["requesttype"].ToString());
-                info.sellmoney = int.Parse(dr["sellmoney"].ToString());
+                info.sellmoney = (int)decimal.Parse(dr["sellmoney"].ToString());
                 info.title = (dr["title"].ToString());
                 info.uid = int.Parse(dr["uid"].ToString());
             }
@@ -157,7 +157,7 @@ namespace BraleBex.Core.Factory
                     info.linktel = dr["linktel"].ToString();
                     info.rentmoney = int.Parse(dr["rentmoney"].ToString());
                     info.requesttype = int.Parse(dr["requesttype"].ToString());
-                    info.sellmoney = int.Parse(dr["sellmoney"].ToString());
+                    info.sellmoney = (int)decimal.Parse(dr["sellmoney"].ToString());
                     info.title = dr["title"].ToString();
                     info.uid = int.Parse(dr["uid"].ToString());
                     l.Add(info);
