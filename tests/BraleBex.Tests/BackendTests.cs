@@ -146,6 +146,8 @@ namespace BraleBex.Tests
             Assert.Contains(key + "-01", web.Html);
             web.PostBack(InRow(web, key + "-01", "lnkDelete"));
             Assert.Equal(0, Db.Int("select count(*) from hf_articles where title=@p0", key + "-01"));
+            web.Post(Fields("txtSearchKeyword", key + "-1"), "btnSearch"); // a new search starts on its first page
+            Assert.Contains(key + "-10", web.Html);
 
             web.PostBack("pager", "1");
             web.Post(Fields(InRow(web, key + "-12", "chkIsSelect"), "on", InRow(web, key + "-11", "chkIsSelect"), "on"), "btnBatchDelete");
@@ -173,7 +175,9 @@ namespace BraleBex.Tests
         {
             string name = Db.Unique("mem");
             int uid = NewMember(name, 1);
+            for (int i = 0; i < 10; i++) NewMember(Db.Unique("mem"), 1);
             WebSession web = Admin("memberlist.aspx");
+            web.PostBack("pager", "2"); // a new search starts on its first page
             web.Post(Fields("txtSearchKeyword", name), "btnSearch");
             Assert.Contains("记录总数：<font color='blue'><b>1</b>", web.Html);
             web.PostBack(InRow(web, name, "lnkCheck"));
@@ -234,7 +238,10 @@ namespace BraleBex.Tests
             string name = Db.Unique("bk"), shop = Db.Unique("中介");
             WebSession web = Admin("brokeradd.aspx");
             Dictionary<string, string> form = Fields("txtusername", name, "txtpassword", "pw123456", "txtemail", "b@test.example", "txtrealname", "张三",
-                "txtdomainchar", name, "txtbrokername", shop, "txtaddress", "人民路1号", "txtperioddate", "12");
+                "txtdomainchar", name, "txtbrokername", shop, "txtaddress", "人民路1号", "txtperioddate", "");
+            web.Post(form, "btnSave"); // no service period: nothing is added
+            Assert.Equal(0, Db.Int("select count(*) from hf_members where username=@p0", name));
+            form["txtperioddate"] = "12";
             web.Post(form, "btnSave");
             Assert.Contains("成功注册房产中介网店", web.Html);
             int uid = Db.Int("select uid from hf_members where username=@p0 and usertype=3", name);
@@ -246,6 +253,9 @@ namespace BraleBex.Tests
 
             web.Get("/backend/brokeredit.aspx?uid=" + uid);
             Assert.Contains(name, web.Html);
+            web.Post(Fields("txtbrokername", shop + "改", "txtperioddate", ""), "btnSave");
+            Assert.Equal(200, web.Status);
+            Assert.Equal(shop, Db.Scalar("select brokername from hf_brokers where uid=@p0", uid));
             web.Post(Fields("txtbrokername", shop + "改", "txtperioddate", "6"), "btnSave");
             Assert.Contains("成功修改房产中介网店", web.Html);
             Assert.Equal(shop + "改", Db.Scalar("select brokername from hf_brokers where uid=@p0", uid));
@@ -303,7 +313,9 @@ namespace BraleBex.Tests
             web.Post(Fields("txtaverageprice", "9000"), "btnSave");
             Assert.Equal(9000, Db.Int("select averageprice from hf_newhouses where hid=@p0", hid));
 
+            for (int i = 0; i < 10; i++) Db.Int("insert into hf_newhouses (housename) values (@p0); select @@identity", Db.Unique("楼盘"));
             web.Get("/backend/newhouselist.aspx");
+            web.PostBack("pager", "2"); // a new search starts on its first page
             web.Post(Fields("txtSearchKeyword", name), "btnSearch");
             Assert.Contains("记录总数：<font color='blue'><b>1</b>", web.Html);
             web.PostBack(InRow(web, name, "lnkCheck"));

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using BraleBex.Core.Factory;
 using BraleBex.Core.Model;
@@ -71,6 +72,10 @@ namespace BraleBex.Tests
             Assert.Equal(200, web.Status);
             Assert.Contains(prefix + s.Name, html);
             Assert.Contains("0762-1234567", html);
+            // a uid that no broker has (a stale link) is sent on like a missing uid, not failed
+            HttpWebRequest stale = (HttpWebRequest)WebRequest.Create(WebSession.BaseUrl + "/broker/" + page + ".aspx?uid=999999999");
+            stale.AllowAutoRedirect = false;
+            using (HttpWebResponse response = (HttpWebResponse)stale.GetResponse()) Assert.Equal(HttpStatusCode.Found, response.StatusCode);
         }
 
         [Fact]

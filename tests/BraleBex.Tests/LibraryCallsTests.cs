@@ -41,8 +41,7 @@ namespace BraleBex.Tests
         /// <summary>The file the database page's SQL-DMO backup writes today (the BACKUP command's adds ".bak").</summary>
         private static string PageBackupFile()
         {
-            DateTime now = DateTime.Now;
-            return Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", "" + now.Year + now.Month + now.Day);
+            return Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", DateTime.Now.ToString("yyyyMMdd"));
         }
 
         [Fact]

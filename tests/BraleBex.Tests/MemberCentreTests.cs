@@ -35,6 +35,8 @@ namespace BraleBex.Tests
             using (Image thumb = System.Drawing.Image.FromStream(new MemoryStream(new WebClient().DownloadData(WebSession.BaseUrl + cover))))
                 Assert.Equal(new Size(100, 75), thumb.Size);
             if (usertype == 2) Assert.Equal(1, Db.Int("select sellcount from hf_agents where uid=@p0", uid)); // an agent's shop counts follow
+            hid = PostHouse(web, kind, money, Image(".jpg"), ""); // the last input left empty: the one photo is the cover
+            Assert.Equal(Db.Scalar("select thumbfullpath from hf_housephotos where hid=@p0", hid), Db.Scalar("select coverphoto from hf_houses where hid=@p0 and isphoto=1", hid));
         }
 
         [Theory]
@@ -66,14 +68,14 @@ namespace BraleBex.Tests
         }
 
         [Fact]
-        public void PersonPostingMoreThanTenHousesAMonthIsStoppedWithAMessage()
+        public void PersonWithTenHousesThisMonthIsStoppedWithAMessage()
         {
             int uid;
             WebSession web = LoginAs(1, out uid);
-            for (int i = 0; i < 10; i++) AddHouse(uid, 1, "月限" + i, DateTime.Now);
+            for (int i = 0; i < 9; i++) AddHouse(uid, 1, "月限" + i, DateTime.Now);
             web.Get("/member/rental.aspx");
             Assert.Contains("btnPost", web.Html);
-            AddHouse(uid, 2, "月限10", DateTime.Now);
+            AddHouse(uid, 2, "月限9", DateTime.Now);
             web.Get("/member/rental.aspx");
             Assert.Contains("opresult.aspx?t=housecountforperson", web.Url);
             Assert.Contains("您是个人用户，每月最多只可发布10条房源信息！", web.Html);
@@ -99,6 +101,12 @@ namespace BraleBex.Tests
             web.Post(new Dictionary<string, string> { { "txttitle", title + "改" }, { moneyField, "2000" } }, "btnPost");
             Assert.Contains("您已成功修改" + word + "信息！", web.Html);
             Assert.Equal(2000, Db.Int("select " + moneyColumn + " from hf_requesthouses where hid=@p0 and title=@p1", hid, title + "改"));
+
+            // three months from February, and an area and a class no longer listed: the form still shows every stored field
+            Db.Scalar("update hf_requesthouses set areaid=999, classid=999, linkman='李四', datecreated=@p1, dateend=@p2 where hid=@p0", hid, new DateTime(2026, 2, 1), new DateTime(2026, 5, 1));
+            web.Get("/member/edit" + kind + ".aspx?hid=" + hid);
+            Assert.Contains("<option selected=\"selected\" value=\"3\">", web.Html);
+            Assert.Contains("value=\"李四\"", web.Html);
         }
 
         [Fact]
@@ -113,6 +121,10 @@ namespace BraleBex.Tests
             Assert.DoesNotContain("btnCommend", web.Html); // brokers only
             web.Get("/member/house.aspx?t=sell");
             Assert.DoesNotContain("hid=" + rental + "\"", web.Html);
+            int others = AddHouse(uid + 100000, 2, Db.Unique("售"), DateTime.Now);
+            string check = Check(web.Html, "rptHouseList", sale);
+            web.Post(new Dictionary<string, string> { { check, "on" }, { check.Replace("chkSelectItem", "txtSelectItemValue"), others.ToString() } }, "btnDelete");
+            Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0", others)); // another member's house is not deleted
             web.Post(new Dictionary<string, string> { { Check(web.Html, "rptHouseList", sale), "on" } }, "btnDelete");
             Assert.Equal(0, Db.Int("select count(*) from hf_houses where hid=@p0", sale));
             Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0", rental));
@@ -132,6 +144,9 @@ namespace BraleBex.Tests
             Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0 and iscommend=1", hid));
             web.Post(new Dictionary<string, string> { { check, "on" } }, "btnCancelCommend");
             Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0 and iscommend=0", hid));
+            int others = AddHouse(uid + 100000, 2, Db.Unique("售"), DateTime.Now);
+            web.Post(new Dictionary<string, string> { { check, "on" }, { check.Replace("chkSelectItem", "txtSelectItemValue"), others.ToString() } }, "btnCommend");
+            Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0 and iscommend=0", others)); // another member's house is not commended
         }
 
         [Fact]
@@ -169,6 +184,10 @@ namespace BraleBex.Tests
             Assert.Contains("您已成功修改个人资料！", web.Html);
             Assert.Equal(1, Db.Int("select count(*) from hf_members where uid=@p0 and realname='王五' and tel='13900001111' and email='w@example.com'", uid));
             Assert.Equal(1, Db.Int("select count(*) from hf_agents where uid=@p0 and realname='王五' and tel='13900001111'", uid));
+            Db.Int("delete from hf_agents where uid=@p0", uid); // an agent with no shop record yet still saves its profile
+            web.Get("/member/profile.aspx");
+            web.Post(new Dictionary<string, string> { { "txtrealname", "王六" } }, "btnPost");
+            Assert.Contains("您已成功修改个人资料！", web.Html);
         }
 
         [Fact]

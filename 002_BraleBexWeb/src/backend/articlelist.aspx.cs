@@ -148,6 +148,7 @@ namespace BraleBex.Web.backend
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
+            pager.CurrentPageIndex = 1;
             LoadListData();
         }
 

@@ -17,7 +17,7 @@
             <tr><td>中介名称：</td><td><asp:TextBox ID="txtbrokername" runat="server" /></td></tr>
             <tr><td>地址：</td><td><asp:TextBox ID="txtaddress" runat="server" Columns="40" /></td></tr>
             <tr><td>QQ：</td><td><asp:TextBox ID="txtqq" runat="server" /></td></tr>
-            <tr><td>服务期：</td><td><asp:TextBox ID="txtperioddate" runat="server" Columns="4" Text="12" /> 个月</td></tr>
+            <tr><td>服务期：</td><td><asp:TextBox ID="txtperioddate" runat="server" Columns="4" Text="12" /> 个月 <asp:RequiredFieldValidator ID="rfvperioddate" runat="server" ControlToValidate="txtperioddate" ErrorMessage="请填写服务期" Display="Dynamic" /> <asp:CompareValidator ID="cvperioddate" runat="server" ControlToValidate="txtperioddate" Operator="DataTypeCheck" Type="Integer" ErrorMessage="服务期须为整数" Display="Dynamic" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="添加" OnClick="btnSave_Click" /></td></tr>
         </table>
     </form>

@@ -18,6 +18,7 @@ namespace BraleBex.Web.backend
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             string username = txtusername.Text.Trim();
             string password = txtpassword.Text.Trim();
             string email = txtemail.Text.Trim();

@@ -22,7 +22,7 @@
             <tr><td>顶部横幅：</td><td><asp:TextBox ID="txttopadpath" runat="server" Columns="40" /></td></tr>
             <tr><td>公告：</td><td><asp:TextBox ID="txtannouncement" runat="server" TextMode="MultiLine" Rows="3" Columns="50" /></td></tr>
             <tr><td>简介：</td><td><asp:TextBox ID="txtresume" runat="server" TextMode="MultiLine" Rows="5" Columns="50" /></td></tr>
-            <tr><td>服务到期：</td><td><asp:Label ID="lblperioddate" runat="server" /> 延长 <asp:TextBox ID="txtperioddate" runat="server" Columns="4" Text="0" /> 个月</td></tr>
+            <tr><td>服务到期：</td><td><asp:Label ID="lblperioddate" runat="server" /> 延长 <asp:TextBox ID="txtperioddate" runat="server" Columns="4" Text="0" /> 个月 <asp:RequiredFieldValidator ID="rfvperioddate" runat="server" ControlToValidate="txtperioddate" ErrorMessage="请填写服务期" Display="Dynamic" /> <asp:CompareValidator ID="cvperioddate" runat="server" ControlToValidate="txtperioddate" Operator="DataTypeCheck" Type="Integer" ErrorMessage="服务期须为整数" Display="Dynamic" /></td></tr>
             <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSave_Click" /></td></tr>
         </table>
     </form>

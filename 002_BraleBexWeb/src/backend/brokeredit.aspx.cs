@@ -50,6 +50,7 @@ namespace BraleBex.Web.backend
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             int uid = HYRequest.GetInt("uid", 0);
             Member item = MemberFactory.GetMemberByUid(uid);
             Broker broker = BrokerFactory.GetBrokerByUid(uid);

@@ -37,7 +37,7 @@ namespace BraleBex.Web.backend
             string pwd = txtpassword.Text.Trim();
             string dbname = txtdbname.Text.Trim();
             DateTime curDate = DateTime.Now;
-            string path = "~/backupfiles/" + curDate.Year.ToString() + curDate.Month.ToString() + curDate.Day.ToString();
+            string path = "~/backupfiles/" + curDate.ToString("yyyyMMdd");
             path = System.Web.HttpContext.Current.Server.MapPath(path);
             string msg = string.Empty;
             if (GlobalFactory.BackupToFile(servername, userid, pwd, dbname, path))
@@ -55,8 +55,7 @@ namespace BraleBex.Web.backend
         {
             string dbname = txtdbname.Text.Trim();
             DateTime curDate = DateTime.Now;
-            string path = "~/backupfiles/" + curDate.Year.ToString()
-                + curDate.Month.ToString() + curDate.Day.ToString()+".bak";
+            string path = "~/backupfiles/" + curDate.ToString("yyyyMMdd") + ".bak";
             path = System.Web.HttpContext.Current.Server.MapPath(path);
             string msg = string.Empty;
             if (GlobalFactory.BackupToFile(SiteConfig.Instance().DBConnectionstring

@@ -126,8 +126,8 @@ namespace BraleBex.Web.backend
                 chkiscommended.Checked = houseInfo.iscommended;
                 try
                 {
-                    rblsellstatus.Items.FindByValue(houseInfo.sellstatus.ToString()).Selected = true;
-                    ddlarea.Items.FindByValue(houseInfo.areaid.ToString()).Selected = true;
+                    rblsellstatus.SelectedIndex = rblsellstatus.Items.IndexOf(rblsellstatus.Items.FindByValue(houseInfo.sellstatus.ToString()));
+                    ddlarea.SelectedIndex = ddlarea.Items.IndexOf(ddlarea.Items.FindByValue(houseInfo.areaid.ToString()));
                 }
                 catch
                 { }

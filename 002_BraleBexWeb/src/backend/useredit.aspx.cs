@@ -29,6 +29,7 @@ namespace BraleBex.Web.backend
                 {
                     int uid = HYRequest.GetQueryInt("uid", 0);
                     Member m = MemberFactory.GetMemberByUid(uid);
+                    if (m == null) Response.Redirect("userlist.aspx");
                     txtusername.Text = m.username;
                     txtusername.Enabled = false;
                     txtemail.Text = m.email;

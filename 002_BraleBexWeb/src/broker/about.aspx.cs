@@ -41,6 +41,11 @@ namespace BraleBex.Web.broker
                 {
                     // 获得
                     BrokerInfo = BrokerFactory.GetBrokerByUid(uid);
+                    if (BrokerInfo == null)
+                    {
+                        Response.Redirect("http://www.house-portal.example");
+                        Response.End();
+                    }
                     BrokerInfo.resume = UBBHelper.UBBToHTMLAndRemoveUBB(BrokerInfo.resume);
                 }
             }

@@ -55,6 +55,11 @@ namespace BraleBex.Web.broker
 
                 //加载数据
                 BrokerInfo = BrokerFactory.GetBrokerByUid(uid);
+                if (BrokerInfo == null)
+                {
+                    Response.Redirect("http://www.homesite.example");
+                    Response.End();
+                }
             }
         }
     }

@@ -65,16 +65,16 @@ namespace BraleBex.Web.member
             {
                 txttitle.Text = model.title;
 
-                ddlarea.Items.FindByValue(model.areaid.ToString()).Selected = true;
+                ddlarea.SelectedIndex = ddlarea.Items.IndexOf(ddlarea.Items.FindByValue(model.areaid.ToString()));
 
                 txtaddress.Text = model.address;
                 try
                 {
                     TimeSpan span = model.dateend - model.datecreated;
-                    int rentmonthcount = span.Days / 30;
+                    int rentmonthcount = (int)Math.Round(span.Days / 30.0);
                     if (rentmonthcount <= 0) rentmonthcount = 1;
-                    ddldateendlevel.Items.FindByValue(rentmonthcount.ToString()).Selected = true;
-                    ddlhouseclass.Items.FindByValue(model.classid.ToString()).Selected = true;
+                    ddldateendlevel.SelectedIndex = ddldateendlevel.Items.IndexOf(ddldateendlevel.Items.FindByValue(rentmonthcount.ToString()));
+                    ddlhouseclass.SelectedIndex = ddlhouseclass.Items.IndexOf(ddlhouseclass.Items.FindByValue(model.classid.ToString()));
 
                     txtrentmoney.Text = model.rentmoney == 0 ? "" : model.rentmoney.ToString();
 

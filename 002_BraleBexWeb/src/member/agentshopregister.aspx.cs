@@ -64,6 +64,7 @@ namespace BraleBex.Web.member
         protected void btnRegister_Click(object sender, EventArgs e)
         {
             LoginMember login = Security.Check();
+            if (AgentFactory.GetAgentByUid(login.uid) != null) Response.Redirect("default.aspx");
             Agent model = new Agent();
             model.areaid= int.Parse(ddlarea.SelectedItem.Value);
             model.areaname = ddlarea.SelectedItem.Text;

@@ -66,6 +66,7 @@ namespace BraleBex.Web.member
 
         protected void btnPost_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             LoginMember login = Security.Check();
             RequestHouse model = new BraleBex.Core.Model.RequestHouse();
             model.address = txtaddress.Text.Trim();

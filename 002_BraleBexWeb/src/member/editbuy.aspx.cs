@@ -38,16 +38,16 @@ namespace BraleBex.Web.member
             if (requestHouse != null && requestHouse.uid == loginMember.uid)
             {
                 this.txttitle.Text = requestHouse.title;
-                this.ddlarea.Items.FindByValue(requestHouse.areaid.ToString()).Selected = true;
+                this.ddlarea.SelectedIndex = this.ddlarea.Items.IndexOf(this.ddlarea.Items.FindByValue(requestHouse.areaid.ToString()));
                 this.txtaddress.Text = requestHouse.address;
 
                 try
                 {
                     TimeSpan span = requestHouse.dateend - requestHouse.datecreated;
-                    int dateendlevel = (span.Days / 30);
+                    int dateendlevel = (int)Math.Round(span.Days / 30.0);
                     if (dateendlevel <= 0) dateendlevel = 1;
-                    this.ddldateendlevel.Items.FindByValue(dateendlevel.ToString()).Selected = true;
-                    this.ddlhouseclass.Items.FindByValue(requestHouse.classid.ToString()).Selected = true;
+                    this.ddldateendlevel.SelectedIndex = this.ddldateendlevel.Items.IndexOf(this.ddldateendlevel.Items.FindByValue(dateendlevel.ToString()));
+                    this.ddlhouseclass.SelectedIndex = this.ddlhouseclass.Items.IndexOf(this.ddlhouseclass.Items.FindByValue(requestHouse.classid.ToString()));
                     this.txtsellmoney.Text = requestHouse.sellmoney == 0 ? "" : requestHouse.sellmoney.ToString();
                     this.txtdetail.Text = requestHouse.detail;
                     this.txtlinkman.Text = requestHouse.linkman;

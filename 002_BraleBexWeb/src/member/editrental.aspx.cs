@@ -41,10 +41,10 @@ namespace BraleBex.Web.member
             
             if (house != null && house.uid == loginMember.uid)
             {
-                this.ddlarea.Items.FindByValue(house.areaid.ToString()).Selected = true;
+                this.ddlarea.SelectedIndex = this.ddlarea.Items.IndexOf(this.ddlarea.Items.FindByValue(house.areaid.ToString()));
                 this.txtzone.Text = house.zone;
                 this.txtaddress.Text = house.address;
-                this.ddlhouseclass.Items.FindByValue(house.classid.ToString()).Selected = true;
+                this.ddlhouseclass.SelectedIndex = this.ddlhouseclass.Items.IndexOf(this.ddlhouseclass.Items.FindByValue(house.classid.ToString()));
                 this.txtfloorno.Text = house.floorno.ToString();
                 this.txttotalfloor.Text = house.totalfloor.ToString();
                 this.ddlroomcount.Items.FindByValue(house.roomcount.ToString()).Selected = true;

@@ -55,10 +55,10 @@ namespace BraleBex.Web.member
 
             if (htInfo != null && htInfo.uid == member.uid)
             {
-                this.ddlarea.Items.FindByValue(htInfo.areaid.ToString()).Selected = true;
+                this.ddlarea.SelectedIndex = this.ddlarea.Items.IndexOf(this.ddlarea.Items.FindByValue(htInfo.areaid.ToString()));
                 this.txtzone.Text = htInfo.zone;
                 this.txtaddress.Text = htInfo.address;
-                this.ddlhouseclass.Items.FindByValue(htInfo.classid.ToString()).Selected = true;
+                this.ddlhouseclass.SelectedIndex = this.ddlhouseclass.Items.IndexOf(this.ddlhouseclass.Items.FindByValue(htInfo.classid.ToString()));
                 this.txtfloorno.Text = htInfo.floorno.ToString();
                 this.txttotalfloor.Text = htInfo.totalfloor.ToString();
                 this.ddlroomcount.Items.FindByValue(htInfo.roomcount.ToString()).Selected = true;
@@ -224,7 +224,7 @@ namespace BraleBex.Web.member
                     {
                         postedFile = Request.Files[i];
                         if (postedFile.ContentLength == 0) continue;
-                        if (postedFile.ContentType != "image/pjpeg" && postedFile.ContentType != "image/jpeg" && postedFile.ContentType != "image/gif") continue;
+                        if (postedFile.ContentType != "image/pjpeg" && postedFile.ContentType != "image/jpeg" && postedFile.ContentType != "image/gif" && postedFile.ContentType != "image/png") continue;
 
 
                         fileExt = Path.GetExtension(postedFile.FileName);

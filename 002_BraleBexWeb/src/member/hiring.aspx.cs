@@ -40,6 +40,7 @@ namespace BraleBex.Web.member
 
         protected void btnPost_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             LoginMember loginmember = Security.Check() as LoginMember;
 
             RequestHouse rh = new RequestHouse();

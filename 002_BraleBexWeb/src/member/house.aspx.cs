@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using BraleBex.Core.Common;
 using BraleBex.Core.Business;
 using BraleBex.Core.Factory;
+using BraleBex.Core.Model;
 
 namespace BraleBex.Web.member
 {
@@ -123,6 +124,13 @@ namespace BraleBex.Web.member
             return "#";
         }
 
+        // 选中的房源须属于当前会员
+        private bool IsOwnHouse(int hid)
+        {
+            House house = HouseFactory.GetHouseByHid(hid);
+            return house != null && house.uid == Security.Check().uid;
+        }
+
         // 删除
         protected void btnDelete_Click(object sender, EventArgs e)
         {
@@ -134,7 +142,7 @@ namespace BraleBex.Web.member
                 CheckBox ChkItem = ri.FindControl("chkSelectItem") as CheckBox;
                 TextBox txtSelectItemValue = ri.FindControl("txtSelectItemValue") as TextBox;
 
-                if (ChkItem.Checked)
+                if (ChkItem.Checked && IsOwnHouse(int.Parse(txtSelectItemValue.Text.Trim())))
                 {
                     HouseBLL.DeleteHouse(int.Parse(txtSelectItemValue.Text.Trim()));
 
@@ -166,7 +174,7 @@ namespace BraleBex.Web.member
                 CheckBox ChkItem = ri.FindControl("chkSelectItem") as CheckBox;
                 TextBox txtSelectItemValue = ri.FindControl("txtSelectItemValue") as TextBox;
 
-                if (ChkItem.Checked)
+                if (ChkItem.Checked && IsOwnHouse(int.Parse(txtSelectItemValue.Text.Trim())))
                 {
                     // 更新发布时间
                     HouseFactory.UpdateDateTime(int.Parse(txtSelectItemValue.Text.Trim()));
@@ -174,7 +182,7 @@ namespace BraleBex.Web.member
             }
 
             LoginMember loginMember = Security.Check();
-            AgentFactory.UpdateDateUpdated(loginMember.uid);
+            BrokerFactory.UpdateDateUpdated(loginMember.uid);
 
             LoadPageListData();
         }
@@ -189,7 +197,7 @@ namespace BraleBex.Web.member
                 CheckBox ChkItem = ri.FindControl("chkSelectItem") as CheckBox;
                 TextBox txtSelectItemValue = ri.FindControl("txtSelectItemValue") as TextBox;
 
-                if (ChkItem.Checked)
+                if (ChkItem.Checked && IsOwnHouse(int.Parse(txtSelectItemValue.Text.Trim())))
                 {
                     HouseFactory.UpdateCommend(int.Parse(txtSelectItemValue.Text.Trim()), true);
                 }
@@ -208,7 +216,7 @@ namespace BraleBex.Web.member
                 CheckBox ChkItem = ri.FindControl("chkSelectItem") as CheckBox;
                 TextBox txtSelectItemValue = ri.FindControl("txtSelectItemValue") as TextBox;
 
-                if (ChkItem.Checked)
+                if (ChkItem.Checked && IsOwnHouse(int.Parse(txtSelectItemValue.Text.Trim())))
                 {
                     HouseFactory.UpdateCommend(int.Parse(txtSelectItemValue.Text.Trim()), false);
                 }

@@ -57,10 +57,13 @@ namespace BraleBex.Web.member
             if (member.usertype == 2)
             {
                 Agent agentinfo = AgentFactory.GetAgentByUid(member.uid);
-                agentinfo.realname = member.realname;
-                agentinfo.tel = member.tel;
-                agentinfo.email = member.email;
-                AgentFactory.UpdateAgent(agentinfo);
+                if (agentinfo != null)
+                {
+                    agentinfo.realname = member.realname;
+                    agentinfo.tel = member.tel;
+                    agentinfo.email = member.email;
+                    AgentFactory.UpdateAgent(agentinfo);
+                }
             }
             Response.Redirect("opresult.aspx?t=profile");
         }

@@ -61,14 +61,14 @@ namespace BraleBex.Web.member
                 MemberStat memberstat = MemberStatFactory.GetMemberStat(members.uid);
                 if (members.IsPerson)
                 {
-                    if (memberstat.MonthHouseCount > 10)
+                    if (memberstat.MonthHouseCount >= 10)
                   {
                     Response.Redirect("opresult.aspx?t=housecountforperson");
                     Response.End();
                  }
                 }else if (members.IsAgent)
                 {
-                    if (memberstat.MonthHouseCount > 150)
+                    if (memberstat.MonthHouseCount >= 150)
                     {
                         Response.Redirect("opresult.aspx?t=housecountforagent");
                         Response.End();
@@ -213,6 +213,8 @@ namespace BraleBex.Web.member
                         HousePhotoFactory.AddHousePhoto(housephotoInfo);
                     }
                 }
+                //最后一个上传框的图片未保存时，最后保存的图片作为封面
+                if (housephotoInfo != null && !housephotoInfo.iscover) HouseFactory.UpdateCoverPhoto(insertResult, housephotoInfo.thumbfullpath);
             }
 
             //如果是代理，更新代理的数据

@@ -60,12 +60,12 @@ namespace BraleBex.Web.member
             {
                 MemberStat model = MemberStatFactory.GetMemberStat(loginMember.uid);
 
-                if ((loginMember.IsPerson && model.MonthHouseCount > 10))
+                if ((loginMember.IsPerson && model.MonthHouseCount >= 10))
                 {
                     Response.Redirect("opresult.aspx?t=housecountforperson");
                     Response.End();
                 }
-                else if ((loginMember.IsAgent && model.MonthHouseCount > 150))
+                else if ((loginMember.IsAgent && model.MonthHouseCount >= 150))
                 {
                     Response.Redirect("opresult.aspx?t=housecountforagent");
                     Response.End();
@@ -196,6 +196,8 @@ namespace BraleBex.Web.member
                         HousePhotoFactory.AddHousePhoto(housePhoto);
                     }
                 }
+                // 最后一个上传框的图片未保存时，最后保存的图片作为封面
+                if (housePhoto != null && !housePhoto.iscover) HouseFactory.UpdateCoverPhoto(hid, housePhoto.thumbfullpath);
             }
 
             if (loginMember.IsAgent)
