@@ -154,7 +154,7 @@ namespace BraleBex.Core.Common
 		/// <summary>
 		/// Default definition text from syscomments, or an empty string when the column has none.
 		/// </summary>
-		public string DefaultValule
+		public string DefaultValue
 		{
 			get { return _defaultValue; }
 			set { _defaultValue = value; }

@@ -249,7 +249,7 @@ namespace BraleBex.Core.Common
                 column.IsIdentity = (DataReader.GetString(6) == "√" ? true : false);
                 column.IsPK = (DataReader.GetString(7) == "√" ? true : false);
                 column.IsNull = (DataReader.GetString(8) == "√" ? true : false);
-                column.DefaultValule = DataReader.GetString(9);
+                column.DefaultValue = DataReader.GetString(9);
                 column.Summary = DataReader.GetString(10);
                 colList.Add(column);
             }
