@@ -14,8 +14,7 @@ namespace BraleBex.Core
         }
         private void ReUrl_BeginRequest(Object sender, System.EventArgs e)
         {
-            HttpContext myContext = ((HttpApplication)sender).Context;
-            UrlRewriter.Rewrite(myContext);
+            UrlRewriter.Rewrite(((HttpApplication)sender).Context);
         }
         public void Dispose()
         {

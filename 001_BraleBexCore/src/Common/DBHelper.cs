@@ -410,12 +410,10 @@ namespace BraleBex.Core.Common
                 strSplit = ",";
             }
 
-            string retSQL = string.Format(CreateTableSQL
+            return string.Format(CreateTableSQL
                 , tableName
                 , strSQL.ToString()
                 );
-
-            return retSQL;
         }
 
 
@@ -461,13 +459,13 @@ namespace BraleBex.Core.Common
         }
 
         /// <summary>
-        /// Doubles every occurrence of ch: with a single quote, it's becomes it''s. itemContext
-        /// must not be null.
+        /// Doubles every occurrence of ch: with a single quote, it's becomes it''s. text must not
+        /// be null.
         /// </summary>
-        private static string EscapeString(string itemContext, char ch)
+        private static string EscapeString(string text, char ch)
         {
             string strChar = ch.ToString();
-            return itemContext.Replace(strChar, strChar + strChar);
+            return text.Replace(strChar, strChar + strChar);
         }
     }
 }

@@ -91,14 +91,14 @@ namespace BraleBex.Core.Common
             int count = 1024;
             // Reads 1024-byte chunks until Read returns 0, copying only the bytes actually read in
             // each chunk.
-            int flag = stream.Read(bytes, 0, count);
-            while (flag > 0)
+            int bytesRead = stream.Read(bytes, 0, count);
+            while (bytesRead > 0)
             {
-                for (int i = 0; i < flag; i++)
+                for (int i = 0; i < bytesRead; i++)
                 {
                     al.Add(bytes[i]);
                 }
-                flag = stream.Read(bytes, 0, count);
+                bytesRead = stream.Read(bytes, 0, count);
             }
             return (byte[])al.ToArray(Type.GetType("System.Byte"));
         }

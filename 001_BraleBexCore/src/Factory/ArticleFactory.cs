@@ -148,7 +148,7 @@ namespace BraleBex.Core.Factory
        {
            string sql = "select * from [hf_articles] where aid=" + aid.ToString();
            Article info = null;
-           DataTable dt = Database.ExecuteDataset(CommandType.Text, sql).Tables [0]; ;
+           DataTable dt = Database.ExecuteDataset(CommandType.Text, sql).Tables [0];
            if (dt.Rows.Count > 0)
            {
                DataRow dr = dt.Rows[0];
@@ -224,7 +224,7 @@ namespace BraleBex.Core.Factory
            {
                SqlCommand cmd = new SqlCommand();
                cmd.Connection = conn;
-               cmd.CommandType = CommandType.StoredProcedure; ;
+               cmd.CommandType = CommandType.StoredProcedure;
                cmd.CommandText = "proc_listPage";//存储过程名
                cmd.Parameters.Add("@tblName", SqlDbType.NVarChar).Value = "hf_articles";
                cmd.Parameters.Add("@fldName", SqlDbType.NVarChar).Value = "*";

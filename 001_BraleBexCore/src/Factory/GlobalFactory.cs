@@ -148,7 +148,6 @@ namespace BraleBex.Core.Factory
                 conn.Open();
                 SqlCommand cmd = new SqlCommand(squery, conn);
                 cmd.ExecuteNonQuery();
-                SqlCommand re_cmd = (SqlCommand)cmd.Clone();
                 conn.Close();
             }
             return true;

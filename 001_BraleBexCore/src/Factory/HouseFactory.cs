@@ -21,10 +21,8 @@ namespace BraleBex.Core.Factory
             using (SqlConnection connection = new SqlConnection(SiteConfig.Instance().DBConnectionstring))
             {
                 SqlCommand command = new SqlCommand(SqlText, connection);
-                SqlParameter[] sqlParameter2 = sqlParameter;
-                for (int j = 0; j < sqlParameter2.Length; j++)
+                foreach (SqlParameter parameter in sqlParameter)
                 {
-                    SqlParameter parameter = sqlParameter2[j];
                     if (parameter != null)
                     {
                         if (((parameter.Direction == ParameterDirection.InputOutput) || (parameter.Direction == ParameterDirection.Input)) && (parameter.Value == null))
