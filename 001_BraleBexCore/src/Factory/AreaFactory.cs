@@ -89,8 +89,7 @@ namespace BraleBex.Core.Factory
         {
             string sql = "select * from hf_areas order by orderno asc , aid desc";
 
-            DataTable dt = Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
-            return dt;
+            return Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
 
         }
         #endregion

@@ -90,8 +90,7 @@ namespace BraleBex.Core.Factory
         {
             // cid breaks ties on orderno, so rows keep the same order from call to call.
             string strSql = "select * from [hf_articlecategorys] order by orderno asc,cid asc";
-            DataTable dt = Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
-            return dt;
+            return Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
         }
 
         public static DataTable GetListByParentId(int parentid)
@@ -99,8 +98,7 @@ namespace BraleBex.Core.Factory
             // Returns direct children only, sorted the same way as GetAll. Returns an empty table
             // when there are none.
             string strSql = "select * from [hf_articlecategorys] where parentid=" + parentid + " order by orderno asc,cid asc";
-            DataTable dt = Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
-            return dt;
+            return Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
         }
     }
 }

@@ -43,17 +43,17 @@ namespace BraleBex.Core.Factory
         {
             string SqlText = "select * from hf_flashlinks where linkid=" + linkid;
             FlashLink model = null;
-            SqlDataReader dtResult = Database.ExecuteReader(CommandType.Text, SqlText);
-            if (dtResult.Read())
+            SqlDataReader reader = Database.ExecuteReader(CommandType.Text, SqlText);
+            if (reader.Read())
             {
                 model = new FlashLink();
-                model.includepic = dtResult["includepic"].ToString();
-                model.linkid = int.Parse(dtResult["linkid"].ToString());
-                model.linkurl = dtResult["linkurl"].ToString();
-                model.orderno = int.Parse(dtResult["orderno"].ToString());
-                model.title = dtResult["title"].ToString();
+                model.includepic = reader["includepic"].ToString();
+                model.linkid = int.Parse(reader["linkid"].ToString());
+                model.linkurl = reader["linkurl"].ToString();
+                model.orderno = int.Parse(reader["orderno"].ToString());
+                model.title = reader["title"].ToString();
             }
-            dtResult.Close();
+            reader.Close();
             return model;
         }
 
@@ -62,18 +62,18 @@ namespace BraleBex.Core.Factory
             string SqlText = "select top " + topcount + " * from hf_flashlinks order by orderno asc,linkid desc";
             List<FlashLink> mlist = new List<FlashLink>();
             FlashLink model = null;
-            SqlDataReader dtResult = Database.ExecuteReader(CommandType.Text, SqlText);
-            while (dtResult.Read())
+            SqlDataReader reader = Database.ExecuteReader(CommandType.Text, SqlText);
+            while (reader.Read())
             {
                 model = new FlashLink();
-                model.includepic = dtResult["includepic"].ToString();
-                model.linkid = int.Parse(dtResult["linkid"].ToString());
-                model.linkurl = dtResult["linkurl"].ToString();
-                model.orderno = int.Parse(dtResult["orderno"].ToString());
-                model.title = dtResult["title"].ToString();
+                model.includepic = reader["includepic"].ToString();
+                model.linkid = int.Parse(reader["linkid"].ToString());
+                model.linkurl = reader["linkurl"].ToString();
+                model.orderno = int.Parse(reader["orderno"].ToString());
+                model.title = reader["title"].ToString();
                 mlist.Add(model);
             }
-            dtResult.Close();
+            reader.Close();
             return mlist;
         }
     }

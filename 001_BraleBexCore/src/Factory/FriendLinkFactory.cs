@@ -99,8 +99,7 @@ namespace BraleBex.Core.Factory
            SqlParameter[] parameters = {
 				                           Database.MakeInParam("@ischecked",SqlDbType.Bit,1,ischecked) };
 
-           DataTable dt = Database.ExecuteDataset(CommandType.Text, strSql, parameters).Tables[0];
-           return dt;
+           return Database.ExecuteDataset(CommandType.Text, strSql, parameters).Tables[0];
        }
 
        /// <summary>
@@ -109,8 +108,7 @@ namespace BraleBex.Core.Factory
        public static DataTable GetAll()
        {
            string strSql = "SELECT * FROM [hf_friendlinks] ORDER BY orderno asc , linkid desc";
-           DataTable dt = Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
-           return dt;
+           return Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
        }
     }
 }

@@ -70,8 +70,7 @@ namespace BraleBex.Core.Factory
         public static DataTable GetAll()
         {
             string sql = "select * from hf_houseclass order by orderno asc , cid desc";
-            DataTable dt = Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
-            return dt;
+            return Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
         }
     }
 }
