@@ -199,7 +199,7 @@ namespace BraleBex.Core.Factory
        /// </summary>
        /// <param name="sourceCid"></param>
        /// <param name="targetCid"></param>
-       public static void MoveArticeToTargetCategory(int sourceCid, int targetCid)
+       public static void MoveArticleToTargetCategory(int sourceCid, int targetCid)
        {
            string sql = string.Format("update [hf_articles] set cid={0} where cid={1}", targetCid, sourceCid);
            Database.ExecuteNonQuery(CommandType.Text, sql);

@@ -192,7 +192,7 @@ namespace BraleBex.Web.backend
             }
             else
             {
-                ArticleFactory.MoveArticeToTargetCategory(sourcecid, targetcid);
+                ArticleFactory.MoveArticleToTargetCategory(sourcecid, targetcid);
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "AddEditTips",
                     "<script language=\"javascript\">alert('文章转移成功！');</script>");
             }
