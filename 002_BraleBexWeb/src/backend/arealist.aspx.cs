@@ -57,11 +57,11 @@ namespace BraleBex.Web.backend
         {
             if (e.Item.ItemType == ListItemType.Footer && e.CommandArgument.ToString() == "AddInfo")
             {
-                Area area1 = new Area();
-                area1.name = ((TextBox)e.Item.FindControl("txtaddname")).Text.Trim();
-                area1.orderno = int.Parse(((TextBox)e.Item.FindControl("txtaddorderno")).Text.Trim());
+                Area area = new Area();
+                area.name = ((TextBox)e.Item.FindControl("txtaddname")).Text.Trim();
+                area.orderno = int.Parse(((TextBox)e.Item.FindControl("txtaddorderno")).Text.Trim());
 
-                AreaFactory.AddArea(area1);
+                AreaFactory.AddArea(area);
                 LoadListData();
             }
             if (e.CommandArgument.ToString() == "DeleteInfo")

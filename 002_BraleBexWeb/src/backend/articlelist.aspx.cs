@@ -131,9 +131,9 @@ namespace BraleBex.Web.backend
                     lstIdItems.Add(Convert.ToInt32(dgArticleList.DataKeys[dgitem.ItemIndex]));
                 }
             }
-            foreach (int tid in lstIdItems)
+            foreach (int aid in lstIdItems)
             {
-                ArticleFactory.DeleteArticle(tid);
+                ArticleFactory.DeleteArticle(aid);
             }
             LoadListData();
         }
@@ -165,9 +165,9 @@ namespace BraleBex.Web.backend
                 }
             }
             Article model = null;
-            foreach (int tid in lstIdItems)
+            foreach (int aid in lstIdItems)
             {
-                model = ArticleFactory.GetArticleById(tid);
+                model = ArticleFactory.GetArticleById(aid);
                 model.cid = int.Parse(ddlMoveToCategorys.SelectedValue);
                 ArticleFactory.UpdateArticle(model);
             }

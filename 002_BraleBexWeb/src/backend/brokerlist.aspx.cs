@@ -43,8 +43,8 @@ namespace BraleBex.Web.backend
         {
             if (e.CommandArgument.ToString() == "DeleteInfo")
             {
-                int bid = Convert.ToInt32(dgBrokerList.DataKeys[e.Item.ItemIndex]);
-                BrokerFactory.DeleteBroker(bid);
+                int uid = Convert.ToInt32(dgBrokerList.DataKeys[e.Item.ItemIndex]);
+                BrokerFactory.DeleteBroker(uid);
                 LoadListData();
             }
             else if (e.CommandArgument.ToString() == "CheckInfo")

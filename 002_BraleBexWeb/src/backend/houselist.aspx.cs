@@ -90,7 +90,7 @@ namespace BraleBex.Web.backend
         /// </summary>
         protected void btnBatchDelete_Click(object sender, EventArgs e)
         { 
-            List<int> halllist = new List<int>();
+            List<int> hids = new List<int>();
              
             DataGridItemCollection items = dgHouseList.Items;
 
@@ -101,11 +101,11 @@ namespace BraleBex.Web.backend
                 if (chkIsSelect != null)
                     if (chkIsSelect.Checked)
                     {
-                        halllist.Add(Convert.ToInt32(dgHouseList.DataKeys[item.ItemIndex]));
+                        hids.Add(Convert.ToInt32(dgHouseList.DataKeys[item.ItemIndex]));
                     }
             }
 
-            foreach (int hid in halllist)
+            foreach (int hid in hids)
             {
                 HouseBLL.DeleteHouse(hid);
             }

@@ -94,8 +94,7 @@ namespace BraleBex.Web.backend
 
         public string TransferUserTypeDesc(string usertype)
         {
-            string userTempType = usertype;
-            switch (userTempType)
+            switch (usertype)
             {
                 case "1":
                     return "个人会员";                    

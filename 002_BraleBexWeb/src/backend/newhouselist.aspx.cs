@@ -34,7 +34,7 @@ namespace BraleBex.Web.backend
             int pageIndex = this.pager.CurrentPageIndex;
             int recordCount = 0;
             string condition = " ";
-            string strIndexituation = string.Empty;
+            string orderBy = string.Empty;
             string keyword = this.txtSearchKeyword.Text.Trim();
 
             if (!string.IsNullOrEmpty(keyword))
@@ -42,7 +42,7 @@ namespace BraleBex.Web.backend
                 condition = string.Format(" and housename like '%{0}%' ", keyword.Replace("'", "''"));
             }
             
-            dgNewHouseList.DataSource = NewHouseFactory.GetListByPaging(condition, strIndexituation, pageIndex, pageSize, ref recordCount);
+            dgNewHouseList.DataSource = NewHouseFactory.GetListByPaging(condition, orderBy, pageIndex, pageSize, ref recordCount);
             dgNewHouseList.DataBind();
 
             this.pager.RecordCount = recordCount;

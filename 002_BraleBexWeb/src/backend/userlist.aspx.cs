@@ -26,8 +26,8 @@ namespace BraleBex.Web.backend
         private void LoadListData()
         {
             //加载用户信息列表
-            int NumF = 0;
-            dgUserList.DataSource = MemberFactory.GetListByPaging(" and usertype=9 ", 1, 50, ref NumF);
+            int recordCount = 0;
+            dgUserList.DataSource = MemberFactory.GetListByPaging(" and usertype=9 ", 1, 50, ref recordCount);
             dgUserList.DataBind();
         }
 
