@@ -55,7 +55,7 @@ namespace BraleBex.Web.member
 
             if (!Page.IsPostBack)
             {
-                if (login.usertype == 2)
+                if (login.IsAgent)
                 {
                     Agent ag = AgentFactory.GetAgentByUid(login.uid);
                     if (ag != null)

@@ -22,19 +22,19 @@ namespace BraleBex.Web.member
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember logmem = Security.Check();
-            if (logmem == null) { Response.Redirect("/login.aspx"); Response.End(); }
+            LoginMember loginMember = Security.Check();
+            if (loginMember == null) { Response.Redirect("/login.aspx"); Response.End(); }
 
-            if (logmem != null && logmem.usertype != 2) //非经纪人
+            if (loginMember != null && !loginMember.IsAgent) //非经纪人
             {
                 Response.Redirect("default.aspx");
             }
 
             if (!Page.IsPostBack)
             {
-                Core.Model.Agent ag = AgentFactory.GetAgentByUid(logmem.uid);
+                Core.Model.Agent ag = AgentFactory.GetAgentByUid(loginMember.uid);
                 if (ag == null) Response.Redirect("default.aspx");
-                lblusername.Text = logmem.username;
+                lblusername.Text = loginMember.username;
                 txtrealname.Text = ag.realname;
                 txttel.Text = ag.tel;
                 txtemail.Text = ag.email;
@@ -52,8 +52,8 @@ namespace BraleBex.Web.member
 
         protected void btnRegister_Click(object sender, EventArgs e)
         {
-            LoginMember logmem = Security.Check();
-            Core.Model.Agent ag = AgentFactory.GetAgentByUid(logmem.uid);
+            LoginMember loginMember = Security.Check();
+            Core.Model.Agent ag = AgentFactory.GetAgentByUid(loginMember.uid);
             //更新经纪人表
             ag.areaid = int.Parse(ddlarea.SelectedItem.Value);
             ag.areaname = ddlarea.SelectedItem.Text;
@@ -66,7 +66,7 @@ namespace BraleBex.Web.member
             ag.tel = txttel.Text.Trim();
             AgentFactory.UpdateAgent(ag);
             //更新会员表
-            Core.Model.Member mem = MemberFactory.GetMemberByUid(logmem.uid);
+            Core.Model.Member mem = MemberFactory.GetMemberByUid(loginMember.uid);
             mem.realname = ag.realname;
             mem.tel = ag.tel;
             mem.email = ag.email;

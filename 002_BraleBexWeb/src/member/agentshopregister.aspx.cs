@@ -40,7 +40,7 @@ namespace BraleBex.Web.member
                 Response.Redirect("/login.aspx");
                 Response.End();
             }
-            if (login != null && login.usertype != 2)
+            if (login != null && !login.IsAgent)
             {
                 Response.Redirect("default.aspx");
             }

@@ -30,22 +30,22 @@ namespace BraleBex.Web.member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember m = Security.Check();
-            if (m == null)
+            LoginMember loginMember = Security.Check();
+            if (loginMember == null)
             {
                 Response.Redirect("/login.aspx");
                 Response.End();
             }
 
-            if (m != null && m.usertype != 2)
+            if (loginMember != null && !loginMember.IsAgent)
             {
                 Response.Redirect("default.aspx");
             }
 
             if (!this.Page.IsPostBack)
             {
-                ltlusername.Text = m.username;
-                uid = m.uid;
+                ltlusername.Text = loginMember.username;
+                uid = loginMember.uid;
             }
         }
     }

@@ -66,9 +66,9 @@ namespace BraleBex.Web.member
                 Member member = MemberFactory.GetMemberByUid(loginModel.uid);
                 string strPath = string.Format("/avatar/{0}{1}", member.datecreated.Year, member.datecreated.Month);
                 if (!System.IO.Directory.Exists(Server.MapPath(strPath))) System.IO.Directory.CreateDirectory(Server.MapPath(strPath));
-                string strDir = System.IO.Path.Combine(strPath, loginModel.uid.ToString() + strTempExt);
-                strDir = Server.MapPath(strDir);
-                updFileimg.SaveAs(strDir);
+                string strFilePath = System.IO.Path.Combine(strPath, loginModel.uid.ToString() + strTempExt);
+                strFilePath = Server.MapPath(strFilePath);
+                updFileimg.SaveAs(strFilePath);
                 MemberFactory.UpdateAvatar(string.Format("{0}{1}/{2}{3}", member.datecreated.Year, member.datecreated.Month, member.uid, strTempExt), member.uid);
                 ClientScript.RegisterStartupScript(this.GetType(), "AddEditTips", "<script language=\"javascript\">alert('您已经成功上传个人头像！');window.location='avatar.aspx';</script>");
             }

@@ -30,13 +30,13 @@ namespace BraleBex.Web.member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember members = Security.Check();//判断是否登录
-            if (members == null)
+            LoginMember loginMember = Security.Check();//判断是否登录
+            if (loginMember == null)
             {
                 Response.Redirect("/login.aspx");
                 return;
             }
-            if (!members.IsBroker)
+            if (!loginMember.IsBroker)
             {
                 Response.Redirect("/login.aspx");//不是代理
                  
@@ -45,9 +45,9 @@ namespace BraleBex.Web.member
             if (!Page.IsPostBack)
             {
                 //获得原来的修改值
-                Broker bkinfo = BrokerFactory.GetBrokerByUid(members.uid);
+                Broker bkinfo = BrokerFactory.GetBrokerByUid(loginMember.uid);
                 //绑定账号类型及账号名称
-                lblusername.Text = members.username;
+                lblusername.Text = loginMember.username;
                 ltlsitetips.Text = "您的网店地址：<a href='http://" + bkinfo.domainchar + ".homesite.example' target='_blank' style='color:red'>" + bkinfo.domainchar + ".homesite.example</a>";
                 txtbrokername.Text = bkinfo.brokername;
                 txtaddress.Text = bkinfo.address;
@@ -65,8 +65,8 @@ namespace BraleBex.Web.member
         protected void btnRegister_Click(object sender, EventArgs e)
         {
             //获得修改后的值
-                LoginMember members = Security.Check();//判断是否登录
-                Broker bkinfo = BrokerFactory.GetBrokerByUid(members.uid);
+                LoginMember loginMember = Security.Check();//判断是否登录
+                Broker bkinfo = BrokerFactory.GetBrokerByUid(loginMember.uid);
                 bkinfo.brokername = txtbrokername.Text.Trim();
                 bkinfo.address = txtaddress.Text.Trim();
                 bkinfo.tel = txttel.Text.Trim();

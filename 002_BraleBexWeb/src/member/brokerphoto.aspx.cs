@@ -25,10 +25,10 @@ namespace BraleBex.Web.member
             }
             else if (!this.Page.IsPostBack)
             {
-                Broker m = BrokerFactory.GetBrokerByUid(login.uid);
-                if (m.includepic != string.Empty)
+                Broker broker = BrokerFactory.GetBrokerByUid(login.uid);
+                if (broker.includepic != string.Empty)
                 {
-                    this.imgBrokerPhoto.Src = m.includepic;
+                    this.imgBrokerPhoto.Src = broker.includepic;
                 }
             }
         }
@@ -60,10 +60,10 @@ namespace BraleBex.Web.member
                     else
                     {
                         //删除以前的图片
-                        Broker m = BrokerFactory.GetBrokerByUid(login.uid);
-                        if (m.includepic != string.Empty)
+                        Broker broker = BrokerFactory.GetBrokerByUid(login.uid);
+                        if (broker.includepic != string.Empty)
                         {
-                            string del_file_path = Server.MapPath(m.includepic);
+                            string del_file_path = Server.MapPath(broker.includepic);
                             if (File.Exists(del_file_path))
                             {
                                 File.Delete(del_file_path);
@@ -90,8 +90,8 @@ namespace BraleBex.Web.member
                         string url = string.Format("/{0}/{1}{2}/{3}", "attachments", year, month, filename);
 
 
-                        m.includepic = url;
-                        BrokerFactory.UpdateBroker(m);
+                        broker.includepic = url;
+                        BrokerFactory.UpdateBroker(broker);
                         this.ClientScript.RegisterStartupScript(this.GetType(), "AddEditTips", "<script language=\"javascript\">alert('您已经成功上传店铺形象图片！');window.location='brokerphoto.aspx';</script>");
 
                     }

@@ -122,7 +122,7 @@ namespace BraleBex.Web.member
                 house.hallcount = int.Parse(this.ddlhallcount.Text.Trim());
                 house.toiletcount = int.Parse(this.ddltoiletcount.Text.Trim());
                 house.internalno = string.Empty;
-                house.isagent = loginMember.usertype == 1 ? false : true;
+                house.isagent = !loginMember.IsPerson;
                 house.linkman = this.txtlinkman.Text.Trim();
                 house.linktel = this.txtlinktel.Text.Trim();
                 int rentmoney = 0;
@@ -178,9 +178,9 @@ namespace BraleBex.Web.member
 
                     string fullPath = string.Empty;
                     string thumbPath = string.Empty;
-                    string fileName = System.DateTime.Now.Ticks.ToString();
+                    string ticks = System.DateTime.Now.Ticks.ToString();
                     string fileExtension = string.Empty;
-                    string imageTitle = string.Empty;
+                    string fileNameNoExt = string.Empty;
                     System.Web.HttpPostedFile postedFile = null;
                     HousePhoto newPhoto = null;
 
@@ -205,9 +205,9 @@ namespace BraleBex.Web.member
                         {
                             continue;
                         }
-                        imageTitle = String.Format("{0}_{1}_{2}", fileName, loginMember.uid.ToString(), i.ToString());
-                        fullPath = pathForGenerate + imageTitle + fileExtension;
-                        thumbPath = pathForGenerate + imageTitle + "_100x75" + fileExtension;
+                        fileNameNoExt = String.Format("{0}_{1}_{2}", ticks, loginMember.uid.ToString(), i.ToString());
+                        fullPath = pathForGenerate + fileNameNoExt + fileExtension;
+                        thumbPath = pathForGenerate + fileNameNoExt + "_100x75" + fileExtension;
 
                         if (UploadPic(postedFile, Server.MapPath(fullPath), Server.MapPath(thumbPath)))
                         {

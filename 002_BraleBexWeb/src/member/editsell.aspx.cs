@@ -114,10 +114,10 @@ namespace BraleBex.Web.member
         protected void btnPost_Click(object sender, EventArgs e)
         {
 
-            LoginMember me = Security.Check();
+            LoginMember member = Security.Check();
             int hid = HYRequest.GetQueryInt("hid", 0);
             House htInfo = HouseFactory.GetHouseByHid(hid);
-            if (htInfo != null && htInfo.uid == me.uid)
+            if (htInfo != null && htInfo.uid == member.uid)
             {
                 htInfo.address = this.txtaddress.Text.Trim();
                 htInfo.areaid = int.Parse(this.ddlarea.SelectedItem.Value);
@@ -147,7 +147,7 @@ namespace BraleBex.Web.member
 
                 htInfo.internalno = string.Empty;
 
-                htInfo.isagent = me.usertype == 1 ? false : true;
+                htInfo.isagent = !member.IsPerson;
                 htInfo.linkman = this.txtlinkman.Text.Trim();
                 htInfo.linktel = this.txtlinktel.Text.Trim();
                 htInfo.rentmoney = 0;
@@ -199,9 +199,9 @@ namespace BraleBex.Web.member
                     string day = dt.Day.ToString();
 
                     //存储路径
-                    string fullpath = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(), day);
+                    string folderPath = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(), day);
                     //文件夹
-                    if (!Directory.Exists(Server.MapPath(fullpath))) Directory.CreateDirectory(Server.MapPath(fullpath));
+                    if (!Directory.Exists(Server.MapPath(folderPath))) Directory.CreateDirectory(Server.MapPath(folderPath));
 
                     string fullFileName = string.Empty;
                     string fullThumbFileName = string.Empty;
@@ -230,11 +230,11 @@ namespace BraleBex.Web.member
                         fileExt = Path.GetExtension(postedFile.FileName);
                         if (!IsAllowExtension(fileExt.ToLower())) continue;
 
-                        fileNameNoExt = string.Format("{0}_{1}_{2}", ticks, me.uid.ToString(), i.ToString());
+                        fileNameNoExt = string.Format("{0}_{1}_{2}", ticks, member.uid.ToString(), i.ToString());
 
-                        fullFileName = fullpath + fileNameNoExt + fileExt;
+                        fullFileName = folderPath + fileNameNoExt + fileExt;
 
-                        fullThumbFileName = fullpath + fileNameNoExt + "_100x75" + fileExt;
+                        fullThumbFileName = folderPath + fileNameNoExt + "_100x75" + fileExt;
 
                         if (UploadPic(postedFile, Server.MapPath(fullFileName), Server.MapPath(fullThumbFileName)))
                         {

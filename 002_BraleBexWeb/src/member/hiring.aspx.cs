@@ -12,8 +12,8 @@ namespace BraleBex.Web.member
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember m = Security.Check();
-            if (m == null)
+            LoginMember loginmember = Security.Check();
+            if (loginmember == null)
             {
                 Response.Redirect("/login.aspx");
             }
@@ -32,7 +32,7 @@ namespace BraleBex.Web.member
             ddlhouseclass.DataSource = HouseClassFactory.GetAll();
             ddlhouseclass.DataBind();
 
-            LoginMember loginmember = Security.Check() as LoginMember;
+            LoginMember loginmember = Security.Check();
             Member member = MemberFactory.GetMemberByUid(loginmember.uid);
             txtlinkman.Text = member.realname;
             txtlinktel.Text = member.tel;
@@ -41,7 +41,7 @@ namespace BraleBex.Web.member
         protected void btnPost_Click(object sender, EventArgs e)
         {
             if (!Page.IsValid) return;
-            LoginMember loginmember = Security.Check() as LoginMember;
+            LoginMember loginmember = Security.Check();
 
             RequestHouse rh = new RequestHouse();
             rh.address = txtaddress.Text.Trim();
@@ -54,9 +54,9 @@ namespace BraleBex.Web.member
             rh.detail = txtdetail.Text.Trim();
             rh.linkman = txtlinkman.Text.Trim();
             rh.linktel = txtlinktel.Text.Trim();
-            int d = 0;
-            int.TryParse(txtrentmoney.Text.Trim(), out d);
-            rh.rentmoney = d;
+            int rentmoney = 0;
+            int.TryParse(txtrentmoney.Text.Trim(), out rentmoney);
+            rh.rentmoney = rentmoney;
             rh.requesttype = 1;
             rh.title = txttitle.Text.Trim();
             rh.uid = loginmember.uid;

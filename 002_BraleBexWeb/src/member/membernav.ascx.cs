@@ -24,7 +24,7 @@ namespace BraleBex.Web.member
             if (!this.Page.IsPostBack)
             {
                 LoginMember loginmember = Security.Check();
-                if (loginmember.usertype == 2)
+                if (loginmember.IsAgent)
                 {
                     Agent agent = AgentFactory.GetAgentByUid(loginmember.uid);
                     if (agent != null) phAgentNav.Visible = true;

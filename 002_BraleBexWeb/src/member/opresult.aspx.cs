@@ -22,15 +22,15 @@ namespace BraleBex.Web.member
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember logmem = Security.Check();
-            if (logmem == null)
+            LoginMember loginMember = Security.Check();
+            if (loginMember == null)
             {
                 Response.Redirect("/login.aspx");
             }
             if (!Page.IsPostBack)
             {
-                string detail = HYRequest.GetQueryString("t");
-                switch (detail.ToLower())
+                string opType = HYRequest.GetQueryString("t");
+                switch (opType.ToLower())
                 {
                     case "rental":
                         lblOpTips.Text = "您已成功发布出租房信息！";

@@ -47,8 +47,8 @@ namespace BraleBex.Web.member
         }
         protected void btnPost_Click(object sender, EventArgs e)
         {
-            LoginMember logm = Security.Check();
-            Member member = MemberFactory.GetMemberByUid(logm.uid);
+            LoginMember loginMember = Security.Check();
+            Member member = MemberFactory.GetMemberByUid(loginMember.uid);
             member.realname = txtrealname.Text.Trim();
             member.tel = txttel.Text.Trim();
             member.email = txtemail.Text.Trim();

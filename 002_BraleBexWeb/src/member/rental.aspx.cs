@@ -51,22 +51,22 @@ namespace BraleBex.Web.member
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LoginMember members = Security.Check();//判断是否登录
-            if (members == null)
+            LoginMember loginMember = Security.Check();//判断是否登录
+            if (loginMember == null)
             {
                 Response.Redirect("/login.aspx");
             }
             if (!Page.IsPostBack)
             {
-                MemberStat memberstat = MemberStatFactory.GetMemberStat(members.uid);
-                if (members.IsPerson)
+                MemberStat memberstat = MemberStatFactory.GetMemberStat(loginMember.uid);
+                if (loginMember.IsPerson)
                 {
                     if (memberstat.MonthHouseCount >= 10)
                   {
                     Response.Redirect("opresult.aspx?t=housecountforperson");
                     Response.End();
                  }
-                }else if (members.IsAgent)
+                }else if (loginMember.IsAgent)
                 {
                     if (memberstat.MonthHouseCount >= 150)
                     {
@@ -127,7 +127,7 @@ namespace BraleBex.Web.member
             model.hallcount = int.Parse(ddlhallcount.Text.Trim());
             model.toiletcount = int.Parse(ddltoiletcount.Text.Trim());
             model.internalno = string.Empty;
-            model.isagent = userModel.usertype == 1 ? false : true;
+            model.isagent = !userModel.IsPerson;
             model.linkman = txtlinkman.Text.Trim();
             model.linktel = txtlinktel.Text.Trim();
             int irentmoney = 0;
@@ -142,7 +142,7 @@ namespace BraleBex.Web.member
             model.orientation = rbtorientation.SelectedValue;
             model.maplnglat = txtmaplnglat.Text.Trim();
 
-            int insertResult = HouseFactory.AddHouse(model);
+            int hid = HouseFactory.AddHouse(model);
             
 
             //上传图片
@@ -167,8 +167,8 @@ namespace BraleBex.Web.member
                 System.Web.HttpPostedFile uploadFile = null;
                 HousePhoto housephotoInfo = null;
 
-                int args = Request.Files.Count;
-                for (int i = 0; i < args; i++)
+                int fileCount = Request.Files.Count;
+                for (int i = 0; i < fileCount; i++)
                 {
                     uploadFile = Request.Files[i];
                     //空文件,跳过
@@ -200,25 +200,25 @@ namespace BraleBex.Web.member
                     if (UploadPic(uploadFile, Server.MapPath(photoPath), Server.MapPath(thumbnailPath)))
                     {
                         //获取最后一张图片封面
-                        if (i == args - 1)
+                        if (i == fileCount - 1)
                         {
-                            housephotoInfo = new HousePhoto(photoPath, thumbnailPath, string.Empty, true, insertResult);
-                            HouseFactory.UpdateCoverPhoto(insertResult, thumbnailPath);
+                            housephotoInfo = new HousePhoto(photoPath, thumbnailPath, string.Empty, true, hid);
+                            HouseFactory.UpdateCoverPhoto(hid, thumbnailPath);
                         }
                         else
                         {
-                            housephotoInfo = new HousePhoto(photoPath, thumbnailPath, string.Empty, false, insertResult);
+                            housephotoInfo = new HousePhoto(photoPath, thumbnailPath, string.Empty, false, hid);
                         }
 
                         HousePhotoFactory.AddHousePhoto(housephotoInfo);
                     }
                 }
                 //最后一个上传框的图片未保存时，最后保存的图片作为封面
-                if (housephotoInfo != null && !housephotoInfo.iscover) HouseFactory.UpdateCoverPhoto(insertResult, housephotoInfo.thumbfullpath);
+                if (housephotoInfo != null && !housephotoInfo.iscover) HouseFactory.UpdateCoverPhoto(hid, housephotoInfo.thumbfullpath);
             }
 
             //如果是代理，更新代理的数据
-            if (userModel.usertype == 2)
+            if (userModel.IsAgent)
             {
                 AgentFactory.UpdateRentalCount(model.uid);
                 AgentFactory.UpdateDateUpdated(model.uid);

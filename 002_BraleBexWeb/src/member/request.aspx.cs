@@ -100,10 +100,10 @@ namespace BraleBex.Web.member
             foreach (RepeaterItem rpItem in rpItems)
             {
                 CheckBox chk = rpItem.FindControl("chkSelectItem") as CheckBox;
-                TextBox tbv = rpItem.FindControl("txtSelectItemValue") as TextBox;
+                TextBox txtSelectItemValue = rpItem.FindControl("txtSelectItemValue") as TextBox;
                 if (chk.Checked)
                 {
-                    int id = Int32.Parse(tbv.Text.Trim());
+                    int id = Int32.Parse(txtSelectItemValue.Text.Trim());
                     RequestHouse requestHouse = RequestHouseFactory.GetRequestHouseById(id);
                     if (requestHouse != null && loginMember != null && requestHouse.uid == loginMember.uid)
                     {

@@ -86,9 +86,9 @@ namespace BraleBex.Web.member
             ddlhouseclass.DataBind();
 
             LoginMember loginMember = Security.Check();
-            Member maleo = MemberFactory.GetMemberByUid(loginMember.uid);
-            txtlinkman.Text = maleo.realname;
-            txtlinktel.Text = maleo.tel;
+            Member member = MemberFactory.GetMemberByUid(loginMember.uid);
+            txtlinkman.Text = member.realname;
+            txtlinktel.Text = member.tel;
         }
 
         protected void btnPost_Click(object sender, EventArgs e)
@@ -122,7 +122,7 @@ namespace BraleBex.Web.member
             house.hallcount = int.Parse(ddlhallcount.Text.Trim());
             house.toiletcount = int.Parse(ddltoiletcount.Text.Trim());
             house.internalno = string.Empty;
-            house.isagent = loginMember.usertype == 1 ? false : true;
+            house.isagent = !loginMember.IsPerson;
             house.linkman = txtlinkman.Text.Trim();
             house.linktel = txtlinktel.Text.Trim();
             house.rentmoney = 0;
