@@ -37,10 +37,10 @@ namespace BraleBex.Web
             //-计算价格区间----
             if (pricerank > 0)
             {
-                var priceRerank = PriceRank.GetSellRankDetail(pricerank);
-                if (priceRerank != null)
+                var rankInfo = PriceRank.GetSellRankDetail(pricerank);
+                if (rankInfo != null)
                 {
-                    where += " and (sellmoney >= " + priceRerank.MinPrice + " and sellmoney <= " + priceRerank.MaxPrice + ")";
+                    where += " and (sellmoney >= " + rankInfo.MinPrice + " and sellmoney <= " + rankInfo.MaxPrice + ")";
                 }
             }
             int pageSize =15;

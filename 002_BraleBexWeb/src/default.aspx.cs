@@ -62,10 +62,10 @@ namespace BraleBex.Web
         public List<NewHouse> GetNewHouses(int count, bool iscommended)
         {
             int totalcount = 0;
-            string q = " ";
+            string query = " ";
             if (iscommended)
-                q = " and iscommended=1 ";
-            return NewHouseFactory.GetListByPaging(q, "hid", 1, count, ref totalcount);
+                query = " and iscommended=1 ";
+            return NewHouseFactory.GetListByPaging(query, "hid", 1, count, ref totalcount);
         }
 
 
@@ -172,7 +172,7 @@ namespace BraleBex.Web
         {
             get
             {
-                string sigal = string.Empty;
+                string separator = string.Empty;
                 string pics = string.Empty;
                 string links = string.Empty;
                 string texts = string.Empty;
@@ -180,10 +180,10 @@ namespace BraleBex.Web
                 List<FlashLink> flashlinks = FlashLinkFactory.GetTopFlashLink(5);
                 foreach (FlashLink fl in flashlinks)
                 {
-                    pics = pics + sigal + fl.includepic;
-                    links = links + sigal + fl.linkurl;
-                    texts = texts + sigal + fl.title;
-                    sigal = "|";
+                    pics = pics + separator + fl.includepic;
+                    links = links + separator + fl.linkurl;
+                    texts = texts + separator + fl.title;
+                    separator = "|";
                 }
 
                 return string.Format("var pics='{0}';var links='{1}';var texts='{2}';", pics, links, texts);

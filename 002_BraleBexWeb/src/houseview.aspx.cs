@@ -34,34 +34,33 @@ namespace BraleBex.Web
 
                 if (hid > 0)
                 {
-                    House htInfo = HouseFactory.GetHouseByHid(hid);
-                    if (htInfo != null)
+                    House house = HouseFactory.GetHouseByHid(hid);
+                    if (house != null)
                     {
                         //更新浏览次数
                         HouseFactory.UpdateViews(hid);
 
-                        htInfo.detail = UBBHelper.UBBToHTMLAndRemoveUBB(htInfo.detail);
+                        house.detail = UBBHelper.UBBToHTMLAndRemoveUBB(house.detail);
 
                         //是否加“河源”两字
-                        if (htInfo.zone.IndexOf("河源") < 0)
+                        if (house.zone.IndexOf("河源") < 0)
                         {
-                            htInfo.zone = "河源" + htInfo.zone;
+                            house.zone = "河源" + house.zone;
                         }
 
-                        HouseInfo = htInfo;
+                        HouseInfo = house;
 
-                        MemberInfo = MemberFactory.GetMemberByUid(htInfo.uid);
+                        MemberInfo = MemberFactory.GetMemberByUid(house.uid);
 
                         if (HouseInfo.isphoto) HousePhotos = HousePhotoFactory.GetHousePhotosByHid(hid);
 
                         //中介。
-                        Agent agentInfo = AgentFactory.GetAgentByUid(htInfo.uid);
-                        AgentInfo = agentInfo;
+                        AgentInfo = AgentFactory.GetAgentByUid(house.uid);
 
                         if (AgentInfo == null)
                         {
                             //非中介
-                            BrokerInfo = BrokerFactory.GetBrokerByUid(htInfo.uid);
+                            BrokerInfo = BrokerFactory.GetBrokerByUid(house.uid);
                         }
 
 
@@ -69,11 +68,11 @@ namespace BraleBex.Web
                         if (MemberInfo.usertype == 2 )
                         {
                             //当第二次访问同一个会员房源时，访问统计不增加 
-                            if (Session["agent_views_uid"] == null || (Session["agent_views_uid"] != null && (int)Session["agent_views_uid"] != htInfo.uid))
+                            if (Session["agent_views_uid"] == null || (Session["agent_views_uid"] != null && (int)Session["agent_views_uid"] != house.uid))
                             {
-                                AgentFactory.UpdateViews(htInfo.uid);
+                                AgentFactory.UpdateViews(house.uid);
                             }
-                            Session["agent_views_uid"] = htInfo.uid;
+                            Session["agent_views_uid"] = house.uid;
                         }
 
                     }

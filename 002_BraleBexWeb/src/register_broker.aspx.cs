@@ -23,17 +23,17 @@ namespace BraleBex.Web
         {
             string username = txtusername.Text.Trim();
             string password = txtpassword.Text.Trim();
-            string retpassword = txtrepassword.Text.Trim();
+            string repassword = txtrepassword.Text.Trim();
             string domainchar = txtdomainchar.Text.Trim();
             if (string.IsNullOrEmpty(username))
             {
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "RegisterTips", "<script language=\"javascript\">alert('请填写用户名！');window.location='register_broker.aspx';</script>");
             }
-            else if (string.IsNullOrEmpty(password) || string.IsNullOrEmpty(retpassword))
+            else if (string.IsNullOrEmpty(password) || string.IsNullOrEmpty(repassword))
             {
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "RegisterTips", "<script language=\"javascript\">alert('请填写密码！');window.location='register_broker.aspx';</script>");
             }
-            else if (password != retpassword)
+            else if (password != repassword)
             {
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "RegisterTips", "<script language=\"javascript\">alert('两次输入的密码不相同！');window.location='register_broker.aspx';</script>");
             }
@@ -72,7 +72,7 @@ namespace BraleBex.Web
                     member.visittimes = 1;
                     MemberFactory.AddMember(member);
                     //注册中介
-                    Core.Model.Member existsMember2 = MemberFactory.GetMemberByUsername(member.username);
+                    Core.Model.Member registeredMember = MemberFactory.GetMemberByUsername(member.username);
                     Core.Model.Broker broker = new Core.Model.Broker();
                     broker.address = member.companyaddress;
                     broker.announcement = string.Empty;
@@ -92,7 +92,7 @@ namespace BraleBex.Web
                     broker.sellcount = 0;
                     broker.tel = member.tel;
                     broker.topad = string.Empty;
-                    broker.uid = existsMember2.uid;
+                    broker.uid = registeredMember.uid;
                     broker.views = 0;
                     BrokerFactory.AddBroker(broker);
 

@@ -24,7 +24,7 @@ namespace BraleBex.Web
             get
             {
                 LoginMember member = Security.Check();
-                if (member != null && member.usertype == 9)
+                if (member != null && member.IsAdministrator)
                 {
                     return "| <a href='/backend/admincp.aspx'>进入后台</a>";
                 }

@@ -186,11 +186,11 @@ namespace BraleBex.Web
             PriceRank item = null;
 
             //租赁条件 租金数组
-            List<PriceRank> itemsArray = PriceRank.GetRentalPriceRanks();
+            List<PriceRank> rentalRanks = PriceRank.GetRentalPriceRanks();
             int k = 0;
-            for (int i = 0; i < itemsArray.Count; i++)
+            for (int i = 0; i < rentalRanks.Count; i++)
             {
-                item = itemsArray[i];
+                item = rentalRanks[i];
 
                 strOption.Append(string.Format("priceRanks[{2}] = new Array('{0}', '1', '{1}');", item.RankDesc, item.RankId, k));
                 strOption.Append("\r\n");
@@ -198,10 +198,10 @@ namespace BraleBex.Web
             }
 
             //出售条件 售价数组
-            List<PriceRank> itemsArray2 = PriceRank.GetSellPriceRanks();
-            for (int i = 0; i < itemsArray2.Count; i++)
+            List<PriceRank> sellRanks = PriceRank.GetSellPriceRanks();
+            for (int i = 0; i < sellRanks.Count; i++)
             {
-                item = itemsArray2[i];
+                item = sellRanks[i];
 
                 strOption.Append(string.Format("priceRanks[{2}] = new Array('{0}', '2', '{1}');", item.RankDesc, item.RankId, k));
                 strOption.Append("\r\n");

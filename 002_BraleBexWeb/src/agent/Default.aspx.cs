@@ -32,10 +32,10 @@ namespace BraleBex.Web.agent
                 Member member = MemberFactory.GetMemberByUid(uid);
                 if (member == null) { Response.Redirect("/default.aspx"); Response.End(); }
 
-                Agent agentmember = AgentFactory.GetAgentByUid(uid);
-                if (agentmember == null) { Response.Redirect("/default.aspx"); Response.End(); }
+                Agent agentInfo = AgentFactory.GetAgentByUid(uid);
+                if (agentInfo == null) { Response.Redirect("/default.aspx"); Response.End(); }
                 this.MemberInfo = member;
-                this.AgentInfo = agentmember;
+                this.AgentInfo = agentInfo;
                 this.LoadListData();
 
                 if (Session["agent_views_uid"] == null || ((Session["agent_views_uid"] != null) && (int)Session["agent_views_uid"] != uid))

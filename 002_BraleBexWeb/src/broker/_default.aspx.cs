@@ -45,14 +45,14 @@ namespace BraleBex.Web.broker
         public List<House> GetHouseList(int t)
         {
             int uid = HYRequest.GetQueryInt("uid", 0);
-            int iNumber = 0;
+            int recordCount = 0;
             if (t == 1)
             {
-                return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=1 and uid=" + uid, 1, 50, ref iNumber);
+                return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=1 and uid=" + uid, 1, 50, ref recordCount);
             }
             else if (t == 2)
             {
-                return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=2 and uid=" + uid, 1, 50, ref iNumber);
+                return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=2 and uid=" + uid, 1, 50, ref recordCount);
             }
             else return new List<House>();
         }

@@ -54,7 +54,7 @@ namespace BraleBex.Web.broker
                 int priceRank = HYRequest.GetQueryInt("pr", 0);             // 价格
                 int roomCount = HYRequest.GetQueryInt("room", 0);           // 房型
                 int cid = HYRequest.GetQueryInt("cid", 0);                  // 物业
-                int agent = HYRequest.GetQueryInt("agent", -1);             // 是否中介发布
+                int isagent = HYRequest.GetQueryInt("agent", -1);           // 是否中介发布
                 string keyword = Server.UrlDecode(HYRequest.GetQueryString("kw").Trim());             // 查询关键字
                 keyword = HtmlHelper.Html2Text(keyword, false);
                 keyword = keyword.Replace("'", "").Replace("%", "").Replace("*", "").Replace("$", "").Replace("$", "").Replace("^", "").Replace("+", "").Replace("-", "").Replace("`", "");
@@ -62,9 +62,9 @@ namespace BraleBex.Web.broker
                 string criteria = " and sourcetype=1 and uid=" + uid;  // 取出该经纪人发布的出租房屋信息
 
                 // 是否只显示中介发布的房源信息
-                if (agent == 1 || agent == 0) // 中介发布
+                if (isagent == 1 || isagent == 0) // 中介发布
                 {
-                    criteria += " and isagent=" + agent;
+                    criteria += " and isagent=" + isagent;
                 }
 
                 // 添加区域查询条件
@@ -108,9 +108,9 @@ namespace BraleBex.Web.broker
 
                 strUrl += "&uid=" + uid;
 
-                if (agent == 1 || agent == 0)
+                if (isagent == 1 || isagent == 0)
                 {
-                    strUrl += "&agent=" + agent;
+                    strUrl += "&agent=" + isagent;
                 }
                 if (areaid > 0)
                 {

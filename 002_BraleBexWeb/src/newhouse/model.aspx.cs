@@ -32,11 +32,11 @@ namespace BraleBex.Web.newhouse
             if (!this.Page.IsPostBack)
             {
                 int hid = HYRequest.GetInt("hid", 0);
-                NewHouse nsinfo = NewHouseFactory.GetNewHouseByHid(hid);
-                if (nsinfo == null)
+                NewHouse newHouse = NewHouseFactory.GetNewHouseByHid(hid);
+                if (newHouse == null)
                     Response.Redirect("/");
 
-                NewHouseInfo = nsinfo;
+                NewHouseInfo = newHouse;
             }
         }
     }
