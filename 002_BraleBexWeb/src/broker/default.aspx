@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="_default.aspx.cs" Inherits="BraleBex.Web.broker._default" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="default.aspx.cs" Inherits="BraleBex.Web.broker._default" %>
 <%@ Register Src="header.ascx" TagName="header" TagPrefix="uc1" %>
 <%@ Register Src="left.ascx" TagName="left" TagPrefix="uc1" %>
 <%@ Register Src="footer.ascx" TagName="footer" TagPrefix="uc1" %>

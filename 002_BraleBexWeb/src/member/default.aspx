@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="BraleBex.Web.member._default" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="default.aspx.cs" Inherits="BraleBex.Web.member._default" %>
 <%@ Register Src="~/siteheader.ascx" TagName="siteheader" TagPrefix="uc1" %>
 <%@ Register Src="~/sitefooter.ascx" TagName="sitefooter" TagPrefix="uc1" %>
 <%@ Register Src="membernav.ascx" TagName="membernav" TagPrefix="uc1" %>

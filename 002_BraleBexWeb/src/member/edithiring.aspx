@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="EditHiring.aspx.cs" Inherits="BraleBex.Web.member.edithiring" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="edithiring.aspx.cs" Inherits="BraleBex.Web.member.edithiring" %>
 <%@ Register Src="~/siteheader.ascx" TagName="siteheader" TagPrefix="uc1" %>
 <%@ Register Src="~/sitefooter.ascx" TagName="sitefooter" TagPrefix="uc1" %>
 <%@ Register Src="membernav.ascx" TagName="membernav" TagPrefix="uc1" %>
