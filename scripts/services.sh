@@ -2,7 +2,7 @@
 # Ports (settings): HTTP_PORT 8080, FCGI_PORT 9000, SQL_PORT 14330 (Web.config's connection string),
 # KEYWORD_PORT 18081 (Web.config's proxy), SMTP_PORT 25 (Web.config's mail settings).
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
-WEBROOT=$ROOT/002_BraleBexWeb/src
+WEBROOT=$ROOT/BraleBex.Web/src
 HTTP_PORT=${HTTP_PORT:-8080} FCGI_PORT=${FCGI_PORT:-9000} SQL_PORT=${SQL_PORT:-14330}
 KEYWORD_PORT=${KEYWORD_PORT:-18081} SMTP_PORT=${SMTP_PORT:-25}
 # The password the SQL Server stand-in asks of sa: the one Web.config's connection string carries.
@@ -25,7 +25,7 @@ start_services() { # data folder (database, mail, logs)
   DATA=$1; mkdir -p "$DATA/mail" "$DATA/nginx"
   PIDS=()
   dotnet "$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll" --port $SQL_PORT --data "$DATA" --password "$SQL_PASSWORD" \
-    --schema "$ROOT/002_BraleBexWeb/sql/BraleBex.sql" > "$DATA/sqlserver.log" 2>&1 & PIDS+=($!)
+    --schema "$ROOT/BraleBex.Web/sql/BraleBex.sql" > "$DATA/sqlserver.log" 2>&1 & PIDS+=($!)
   dotnet "$ROOT/stubs/KeywordService/bin/Release/net10.0/KeywordService.dll" --port $KEYWORD_PORT > "$DATA/keyword.log" 2>&1 & PIDS+=($!)
   dotnet "$ROOT/stubs/SmtpServer/bin/Release/net10.0/SmtpServer.dll" --port $SMTP_PORT --dir "$DATA/mail" > "$DATA/smtp.log" 2>&1 & PIDS+=($!)
   (cd "$WEBROOT" && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:$FCGI_PORT) > "$DATA/fastcgi.log" 2>&1 & PIDS+=($!)

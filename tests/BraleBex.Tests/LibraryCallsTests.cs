@@ -41,7 +41,7 @@ namespace BraleBex.Tests
         /// <summary>The file the database page's SQL-DMO backup writes today (the BACKUP command's adds ".bak").</summary>
         private static string PageBackupFile()
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../002_BraleBexWeb/src/backupfiles", DateTime.Now.ToString("yyyyMMdd"));
+            return Path.Combine(Path.GetDirectoryName(typeof(LibraryCallsTests).Assembly.Location), "../../../../../BraleBex.Web/src/backupfiles", DateTime.Now.ToString("yyyyMMdd"));
         }
 
         [Fact]
