@@ -72,15 +72,15 @@ namespace BraleBex.Web
         /// <summary>
         /// 最新的求购房源
         /// </summary>
-        public List<RequestHouse> GetRequestHouses(int count, int rt)
+        public List<RequestHouse> GetRequestHouses(int count, int requestType)
         {
             int totalcount = 0;
             string query = " ";
-            if (rt == 1)
+            if (requestType == 1)
             {
                 query = " and requesttype=1 ";
             }
-            else if (rt == 2)
+            else if (requestType == 2)
             {
                 query = " and requesttype=2 ";
             }
@@ -91,7 +91,7 @@ namespace BraleBex.Web
         /// <summary>
         /// 1 出租 2 二手
         /// </summary>
-        public List<House> GetHouses(int st, string cid, int count)
+        public List<House> GetHouses(int sourceType, string cid, int count)
         {
             int totalcount = 0;
             List<string> classids = new List<string>();
@@ -101,7 +101,7 @@ namespace BraleBex.Web
                 if (int.TryParse(part.Trim(), out classid))
                     classids.Add(classid.ToString());
             }
-            string query = string.Format(" and sourcetype={0} and classid in ({1}) ", st, string.Join(",", classids));
+            string query = string.Format(" and sourcetype={0} and classid in ({1}) ", sourceType, string.Join(",", classids));
             return HouseFactory.GetListByPaging(query, 1, count, HouseSortField.hid.ToString(), true, ref totalcount);
         }
 

@@ -138,7 +138,7 @@ namespace BraleBex.Tests
             int hid = AddHouse(uid, 2, Db.Unique("售"), new DateTime(2020, 1, 1));
             web.Get("/member/house.aspx");
             string check = Check(web.Html, "rptHouseList", hid);
-            web.Post(new Dictionary<string, string> { { check, "on" } }, "btnReflash");
+            web.Post(new Dictionary<string, string> { { check, "on" } }, "btnRefresh");
             Assert.Equal(DateTime.Now.Year, Db.Int("select year(dateupdated) from hf_houses where hid=@p0", hid));
             web.Post(new Dictionary<string, string> { { check, "on" } }, "btnCommend");
             Assert.Equal(1, Db.Int("select count(*) from hf_houses where hid=@p0 and iscommend=1", hid));

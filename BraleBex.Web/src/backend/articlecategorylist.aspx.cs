@@ -43,14 +43,14 @@ namespace BraleBex.Web.backend
         private void LoadDropDownListCategoryData(DropDownList ddl)
         {
             DataTable dt = ArticleCategoryFactory.GetListByParentId(0);
-            DataTable chilren_dt = null;
+            DataTable children_dt = null;
 
             foreach (DataRow dr in dt.Rows)
             {
                 ddl.Items.Add(new ListItem(dr["categoryname"].ToString(), dr["cid"].ToString()));
 
-                chilren_dt = ArticleCategoryFactory.GetListByParentId(int.Parse(dr["cid"].ToString()));
-                foreach (DataRow dr2 in chilren_dt.Rows)
+                children_dt = ArticleCategoryFactory.GetListByParentId(int.Parse(dr["cid"].ToString()));
+                foreach (DataRow dr2 in children_dt.Rows)
                 {
                     ddl.Items.Add(new ListItem("  ├ " + dr2["categoryname"].ToString(), dr2["cid"].ToString()));
                 }

@@ -60,9 +60,9 @@ namespace BraleBex.Web.backend
             string day = dt.Day.ToString();
 
             //存储路径
-            string fullpath = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(), day);
+            string folderPath = string.Format("/attachments/{0}/{1}/", year + month, day);
             //文件夹
-            if (!Directory.Exists(Server.MapPath(fullpath))) Directory.CreateDirectory(Server.MapPath(fullpath));
+            if (!Directory.Exists(Server.MapPath(folderPath))) Directory.CreateDirectory(Server.MapPath(folderPath));
 
             string fullFileName = string.Empty;
             string fullThumbFileName = string.Empty;
@@ -85,9 +85,9 @@ namespace BraleBex.Web.backend
 
             fileNameNoExt = string.Format("{0}_{1}_{2}", ticks, "nh", this.hid.ToString());
 
-            fullFileName = fullpath + fileNameNoExt + fileExt;
+            fullFileName = folderPath + fileNameNoExt + fileExt;
 
-            fullThumbFileName = fullpath + fileNameNoExt + "_120x90" + fileExt;
+            fullThumbFileName = folderPath + fileNameNoExt + "_120x90" + fileExt;
 
             //界面输入
             if (UploadPic(postedFile, Server.MapPath(fullFileName), Server.MapPath(fullThumbFileName)))

@@ -42,15 +42,15 @@ namespace BraleBex.Web.broker
             set { _brokerInfo = value; }
         }
 
-        public List<House> GetHouseList(int t)
+        public List<House> GetHouseList(int sourceType)
         {
             int uid = HYRequest.GetQueryInt("uid", 0);
             int recordCount = 0;
-            if (t == 1)
+            if (sourceType == 1)
             {
                 return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=1 and uid=" + uid, 1, 50, ref recordCount);
             }
-            else if (t == 2)
+            else if (sourceType == 2)
             {
                 return HouseFactory.GetListByPaging(" and iscommend=1 and sourcetype=2 and uid=" + uid, 1, 50, ref recordCount);
             }

@@ -26,7 +26,7 @@
                 <tr><td>所属公司：</td><td><asp:TextBox ID="txtcompanyname" runat="server" Columns="30" /></td></tr>
                 <tr><td>服务区域：</td><td><asp:DropDownList ID="ddlarea" runat="server" DataTextField="name" DataValueField="aid" /></td></tr>
                 <tr><td>个人签名：</td><td><asp:TextBox ID="txtsignature" runat="server" TextMode="MultiLine" Rows="4" Columns="50" /></td></tr>
-                <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnRegister_Click" /></td></tr>
+                <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSave_Click" /></td></tr>
             </table>
         </div>
         <uc1:sitefooter ID="sitefooter1" runat="server" />

@@ -50,7 +50,7 @@ namespace BraleBex.Web.member
             }
         }
 
-        protected void btnRegister_Click(object sender, EventArgs e)
+        protected void btnSave_Click(object sender, EventArgs e)
         {
             LoginMember loginMember = Security.Check();
             Core.Model.Agent ag = AgentFactory.GetAgentByUid(loginMember.uid);

@@ -24,7 +24,7 @@
                 <tr><td>电子邮件：</td><td><asp:TextBox ID="txtemail" runat="server" Columns="30" /></td></tr>
                 <tr><td>店铺公告：</td><td><asp:TextBox ID="txtannouncement" runat="server" TextMode="MultiLine" Rows="4" Columns="50" /></td></tr>
                 <tr><td>公司简介：</td><td><asp:TextBox ID="txtresume" runat="server" TextMode="MultiLine" Rows="8" Columns="50" /></td></tr>
-                <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnRegister_Click" /></td></tr>
+                <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSave_Click" /></td></tr>
             </table>
         </div>
         <uc1:sitefooter ID="sitefooter1" runat="server" />

@@ -62,7 +62,7 @@ namespace BraleBex.Web.member
         }
   
 
-        protected void btnRegister_Click(object sender, EventArgs e)
+        protected void btnSave_Click(object sender, EventArgs e)
         {
             //获得修改后的值
                 LoginMember loginMember = Security.Check();//判断是否登录

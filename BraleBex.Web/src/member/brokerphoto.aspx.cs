@@ -78,7 +78,7 @@ namespace BraleBex.Web.member
                         string filename = string.Format("{0}_{1}{2}", ticks, login.uid.ToString(), fileext);
 
                         //判断年月目录是否存在？ 不存在，新建。
-                        string folder = System.IO.Path.Combine("/attachments", year.ToString() + month.ToString());
+                        string folder = System.IO.Path.Combine("/attachments", year + month);
                         folder = Server.MapPath(folder);
                         if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);
 

@@ -173,7 +173,7 @@ namespace BraleBex.Web.member
                     string year = now.Year.ToString();
                     string month = now.Month.ToString();
                     string day = now.Day.ToString();
-                    string pathForGenerate = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(), day);
+                    string pathForGenerate = string.Format("/attachments/{0}/{1}/", year + month, day);
                     if (!System.IO.Directory.Exists(Server.MapPath(pathForGenerate))) System.IO.Directory.CreateDirectory(Server.MapPath(pathForGenerate));
 
                     string fullPath = string.Empty;

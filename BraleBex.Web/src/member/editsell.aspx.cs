@@ -199,7 +199,7 @@ namespace BraleBex.Web.member
                     string day = dt.Day.ToString();
 
                     //存储路径
-                    string folderPath = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(), day);
+                    string folderPath = string.Format("/attachments/{0}/{1}/", year + month, day);
                     //文件夹
                     if (!Directory.Exists(Server.MapPath(folderPath))) Directory.CreateDirectory(Server.MapPath(folderPath));
 

@@ -49,7 +49,7 @@
             <webdiyer:AspNetPager ID="pager" runat="server" OnPageChanged="pager_PageChanged" />
             <p>
                 <asp:Button ID="btnDelete" runat="server" Text="删除" OnClick="btnDelete_Click" />
-                <asp:Button ID="btnReflash" runat="server" Text="刷新" OnClick="btnReflash_Click" />
+                <asp:Button ID="btnRefresh" runat="server" Text="刷新" OnClick="btnRefresh_Click" />
                 <asp:Button ID="btnCommend" runat="server" Text="推荐" OnClick="btnCommend_Click" Visible="false" />
                 <asp:Button ID="btnCancelCommend" runat="server" Text="取消推荐" OnClick="btnCancelCommend_Click" Visible="false" />
             </p>

@@ -22,7 +22,7 @@ namespace BraleBex.Web.member
         protected PlaceHolder phHouseTabSell;
         protected Repeater rptHouseList;
         protected Wuqi.Webdiyer.AspNetPager pager;
-        protected Button btnReflash;
+        protected Button btnRefresh;
         protected Button btnDelete;
         protected Button btnCommend;
         protected Button btnCancelCommend;
@@ -85,12 +85,12 @@ namespace BraleBex.Web.member
                                         + " 当前页：<font color='red'><b>" + pager.CurrentPageIndex + "</b></font>";
 
             // 按角色显示操作按钮
-            btnReflash.Visible = false;
+            btnRefresh.Visible = false;
             if (loginMember.IsBroker)
             {
                 btnCancelCommend.Visible = true;
                 btnCommend.Visible = true;
-                btnReflash.Visible = true;
+                btnRefresh.Visible = true;
             }
 
             // 添加删除提示
@@ -165,7 +165,7 @@ namespace BraleBex.Web.member
         }
 
         // 刷新
-        protected void btnReflash_Click(object sender, EventArgs e)
+        protected void btnRefresh_Click(object sender, EventArgs e)
         {
             RepeaterItemCollection rptItems = this.rptHouseList.Items;
 

@@ -153,7 +153,7 @@ namespace BraleBex.Web.member
                 string month = dtNow.Month.ToString();
                 string day = dtNow.Day.ToString();
                //保存的路径
-                string folderPath = string.Format("/attachments/{0}/{1}/", year.ToString() + month.ToString(),day);
+                string folderPath = string.Format("/attachments/{0}/{1}/", year + month,day);
 
                 if (!System.IO.Directory.Exists(Server.MapPath(folderPath)))
                     System.IO.Directory.CreateDirectory(Server.MapPath(folderPath));
